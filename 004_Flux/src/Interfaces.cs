@@ -1,6 +1,12 @@
 using System;
 
 namespace Flux {
+    /// <summary>
+    /// Marker that every action dispatched to a store implements.
+    /// </summary>
+    public interface IReduxAction {
+    }
+
     public interface IIoCContainer {
         T Get<T>();
         object Get(Type type);

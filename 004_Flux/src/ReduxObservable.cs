@@ -13,7 +13,7 @@ namespace Flux {
         /// <summary>
         /// All epics receive the same action stream and their outputs are merged into one.
         /// </summary>
-        public static Epic Combine(this IEnumerable<Epic> epics) {
+        public static Epic Combine(params Epic[] epics) {
             return actionsObservable =>
                 Observable.Merge(epics.Select(e => e(actionsObservable)));
         }
@@ -21,7 +21,7 @@ namespace Flux {
         /// <summary>
         /// Each epic receives both streams; their output actions are merged.
         /// </summary>
-        public static ChangeEpic<T> CombineChangeEpics<T>(this IEnumerable<ChangeEpic<T>> epics) {
+        public static ChangeEpic<T> CombineChangeEpics<T>(params ChangeEpic<T>[] epics) {
             return (actionsObservable, stateObservable) =>
                 Observable.Merge(epics.Select(e => e(actionsObservable, stateObservable)));
         }
