@@ -104,7 +104,7 @@ namespace Calculator2
                     preferenceStore.GetEnum<UnitIdentifier>(PreferenceKey.ConvertToUnit)));
             // The store and dispatcher must be registered before epics and subscriptions are
             // created, because those are built from the same container and may resolve them.
-            _store = new Store<State>(state, Reducers.Reduce);
+            _store = new Store<State>(state, Domain.Reducers.Reduce);
             ioCContainer.Register<IStore<State>>(_store);
             // Page code that dispatches through IDispatcher goes through the transformers, while
             // the orchestrator's own Dispatch calls go straight to the store.

@@ -87,7 +87,7 @@ namespace Calculator2.Core
                 ? invariantFormat(NumberConstructor.Number)
                 : format(Calculation.ResultValue);
 
-        public CalculatorFromDependencies<T> ReplaceNumber(T value, bool subsequentActionAppending, string symbol = null) =>
+        public CalculatorFromDependencies<T> ReplaceNumber(T value, bool subsequentActionAppending = false, string symbol = null) =>
             new CalculatorFromDependencies<T>(dependencies =>
             {
                 // The symbol parameter is reassigned inside the lambda, so a formatted symbol
@@ -106,7 +106,7 @@ namespace Calculator2.Core
         /// Outside digit entry backspace acts as clear-error rather than deleting characters.
         /// </summary>
         public CalculatorFromDependencies<T> Backspace() =>
-            _lastClick != ClickType.DisplayAppender
+            _lastClick != ClickType.DisplayAppender && _lastClick != ClickType.SubsequentDisplayClear
                 ? ClearError()
                 : new CalculatorFromDependencies<T>(dependencies =>
                 {
@@ -188,7 +188,7 @@ namespace Calculator2.Core
                 // A new digit after anything other than digit entry starts a fresh number,
                 // inserting an implicit multiply if the display held a finished value, e.g. "2!"
                 // then "3" gives "2! × 3".
-                if (_lastClick != ClickType.DisplayAppender)
+                if (_lastClick != ClickType.DisplayAppender && _lastClick != ClickType.SubsequentDisplayClear)
                 {
                     var intermediateCalculator = AddImplicitMultiplicationWhenLastClickIsDisplayModifier()(dependencies);
                     var numberConstructor = NumberConstructor<T>.ANumberConstructor(numberKey, intermediateCalculator.NumberConstructor.Base)(dependencies);

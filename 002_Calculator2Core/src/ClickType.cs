@@ -13,6 +13,10 @@ namespace Calculator2.Core
 
 		DisplayModifier,
 
-        DisplayAppender
+        DisplayAppender,
+
+		FirstDisplayClear,
+
+		SubsequentDisplayClear
 	}
 }

@@ -11,6 +11,8 @@ namespace Calculator2.Core
 
 		Scientific,
 
-		Engineering
+		Engineering,
+
+		Fraction
 	}
 }

@@ -29,11 +29,11 @@ namespace Calculator2.Domain
             ['7'] = NumberKey.Seven.ToString(),
             ['8'] = NumberKey.Eight.ToString(),
             ['9'] = NumberKey.Nine.ToString(),
-            ['+'] = Operator.Plus.ToString(),
-            ['-'] = Operator.Minus.ToString(),
+            ['+'] = Operator.Add.ToString(),
+            ['-'] = Operator.Subtract.ToString(),
             ['*'] = Operator.Multiply.ToString(),
             ['/'] = Operator.Divide.ToString(),
-            ['^'] = Operator.Power.ToString(),
+            ['^'] = Operator.Exponentiate.ToString(),
             ['←'] = CalculatorActionId.Backspace.ToString(),
             ['→'] = CalculatorActionId.Clear.ToString(),
             ['('] = CalculatorActionId.OpenBracket.ToString(),
@@ -49,12 +49,12 @@ namespace Calculator2.Domain
         /// </summary>
         private static readonly IReadOnlyDictionary<char, string> ProgrammerCalculatorActionNamesByKey = new Dictionary<char, string>
         {
-            ['A'] = NumberKey.HexadecimalA.ToString(),
-            ['B'] = NumberKey.HexadecimalB.ToString(),
-            ['C'] = NumberKey.HexadecimalC.ToString(),
-            ['D'] = NumberKey.HexadecimalD.ToString(),
-            ['E'] = NumberKey.HexadecimalE.ToString(),
-            ['F'] = NumberKey.HexadecimalF.ToString(),
+            ['A'] = NumberKey.A.ToString(),
+            ['B'] = NumberKey.B.ToString(),
+            ['C'] = NumberKey.C.ToString(),
+            ['D'] = NumberKey.D.ToString(),
+            ['E'] = NumberKey.E.ToString(),
+            ['F'] = NumberKey.F.ToString(),
             ['!'] = FunctionId.Factorial.ToString()
         };
 

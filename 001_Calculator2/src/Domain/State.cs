@@ -314,7 +314,7 @@ namespace Calculator2.Domain
             // Always parsed in base 10, because history stores invariant decimal strings even for
             // the programmer calculator. A value beyond the target type's range fails the parse
             // and yields 0.
-            if (!tryParse(digits, out var number, NumberBase.Base10)) return default(T);
+            if (!tryParse(digits, out var number, NumberBase.Decimal)) return default(T);
             return number;
         }
 

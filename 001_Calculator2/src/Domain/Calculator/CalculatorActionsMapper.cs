@@ -12,7 +12,7 @@ namespace Calculator2.Domain.Calculator
     internal static class CalculatorActionsMapper
     {
         public static IReduxAction CalculatorAction(
-            Domain.Calculator.Calculator calculator,
+            this Domain.Calculator.Calculator calculator,
             string actionName,
             bool preferNextFunctionArgument = false)
         {

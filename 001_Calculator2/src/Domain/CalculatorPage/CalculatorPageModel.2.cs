@@ -62,13 +62,13 @@ namespace Calculator2.Domain.CalculatorPage
             switch (ContentMode(mode))
             {
                 case Content.Favourites: return CommandBarMode.Favourites;
-                // Memory shows its command bar only for MemoryContent.Memory; anything else falls
+                // Memory shows its command bar only for MemoryContent.Values; anything else falls
                 // through to Hidden.
                 case Content.Memory:
                 {
                     switch (MemoryContent)
                     {
-                        case MemoryContent.Memory: return CommandBarMode.Memory;
+                        case MemoryContent.Values: return CommandBarMode.Memory;
                     }
 
                     break;

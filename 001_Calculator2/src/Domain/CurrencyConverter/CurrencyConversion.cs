@@ -45,9 +45,9 @@ namespace Calculator2.Domain.CurrencyConverter
         /// differs: true for the source amount, false for the result.
         /// </summary>
         private static readonly NumberFormatOptions ConvertFromFormatOptions = new NumberFormatOptions(
-            false, NumberFormat.Standard, 4, true);
+            false, NumberFormat.FixedPoint, 4, true);
         private static readonly NumberFormatOptions ConvertToFormatOptions = new NumberFormatOptions(
-            false, NumberFormat.Standard, 4, false);
+            false, NumberFormat.FixedPoint, 4, false);
 
         public static string Format(decimal convertFromValue, decimal conversionValue, 
             NumberFormatInfo convertFromNumberFormatInfo, NumberFormatInfo convertToNumberFormatInfo)

@@ -27,7 +27,7 @@ namespace Calculator2.Domain.Memory
             {
                 // Entries that fail to parse as decimal are dropped, so functions see only the
                 // parseable values.
-                var values = memoryItems.ToValues(DecimalParser.TryParse);
+                var values = memoryItems.ToValues<decimal>(DecimalParser.TryParse);
                 var memoryFunctions = FinancialMemoryConfiguration.GetMemoryFunction(interestRate);
                 var function = memoryFunctions(functionId);
                 return function(values);
@@ -39,7 +39,7 @@ namespace Calculator2.Domain.Memory
         {
             // Unparseable entries are skipped, so Count reflects only the entries that parse as
             // double.
-            var values = memoryItems.ToValues(DoubleParser.TryParse);
+            var values = memoryItems.ToValues<double>(DoubleParser.TryParse);
 
             var memoryFunctions = ScientificMemoryConfiguration.GetMemoryFunction();
             var function = memoryFunctions(functionId);
@@ -50,7 +50,7 @@ namespace Calculator2.Domain.Memory
         public static long? ExecuteLongFunction([NotNull] this IEnumerable<MemoryItem> memoryItems,
             MemoryFunctionId functionId)
         {
-            var values = memoryItems.ToValues(LongParser.TryParse);
+            var values = memoryItems.ToValues<long>(LongParser.TryParse);
 
             var memoryFunctions = LongMemoryConfiguration.GetMemoryFunction();
             var function = memoryFunctions(functionId);
@@ -71,16 +71,16 @@ namespace Calculator2.Domain.Memory
         [NotNull]
         public static IEnumerable<ValueMemoryItem<decimal>> ToDecimalMemoryItems(
             [NotNull] this IEnumerable<MemoryItem> memoryItems) =>
-            memoryItems.ToValueMemoryItems(DecimalParser.TryParse);
+            memoryItems.ToValueMemoryItems<decimal>(DecimalParser.TryParse);
 
         [NotNull]
         public static IEnumerable<ValueMemoryItem<double>> ToDoubleMemoryItems(
             [NotNull] this IEnumerable<MemoryItem> memoryItems) =>
-            memoryItems.ToValueMemoryItems(DoubleParser.TryParse);
+            memoryItems.ToValueMemoryItems<double>(DoubleParser.TryParse);
 
         [NotNull]
         public static IEnumerable<ValueMemoryItem<long>> ToLongMemoryItems([NotNull] this IEnumerable<MemoryItem> memoryItems) =>
-            memoryItems.ToValueMemoryItems(LongParser.TryParse);
+            memoryItems.ToValueMemoryItems<long>(LongParser.TryParse);
 
         /// <summary>
         /// Keeps one result per memory item, in order, marking parse failures as unuseable instead

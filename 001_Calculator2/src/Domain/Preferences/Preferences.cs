@@ -668,7 +668,7 @@ namespace Calculator2.Domain.Preferences
         {
             return new NumberFormatOptions(
                 DigitGrouping,
-                NumberFormat.Decimal,
+                NumberFormat.Automatic,
                 0,
                 false);
         }
@@ -696,7 +696,7 @@ namespace Calculator2.Domain.Preferences
         {
             return new NumberFormatOptions(
                 DigitGrouping,
-                NumberFormat.Financial,
+                NumberFormat.FixedPoint,
                 FinancialNumberOfDecimalPlaces,
                 FinancialRemoveTrailingZeros);
         }

@@ -39,6 +39,7 @@ namespace Calculator2.Domain.Resources
         RateDiscount,
         RateMarkup,
         RateTax,
+        SupportEmailAddress,
         SupportEmailSubject,
         TitleAbout,
         TitleDownloadForMobile,

@@ -23,7 +23,7 @@ namespace Calculator2.Views.ProductsPage
                 {
                     // Once the product counts as purchased, the button reads "Active" and is
                     // disabled, so it cannot be bought twice.
-                    var resourceKey = value ? ResourceKey.Active : ResourceKey.Purchase;
+                    var resourceKey = value ? ResourceKey.PurchaseButtonInstalled : ResourceKey.PurchaseButtonBuy;
                     viewModel.PurchaseButtonContent = resourceLoader.GetString(resourceKey);
                     viewModel.IsPurchaseEnabled = !value;
                 }));

@@ -353,7 +353,7 @@ namespace Calculator2.Views.SettingsPage
         {
             // The financial example always uses fixed format, whatever general number format is
             // selected, with its own decimal places and trailing-zero setting.
-            var example = Core.Decimal.DecimalFormatter.Format(new NumberFormatOptions(IsDigitGroupingOn, NumberFormat.Fixed, FinancialNumberOfDecimalPlaces, FinancialRemoveTrailingZeros)).Invoke(FinancialNumberFormatExampleValue);
+            var example = Core.Decimal.DecimalFormatter.Format(new NumberFormatOptions(IsDigitGroupingOn, NumberFormat.FixedPoint, FinancialNumberOfDecimalPlaces, FinancialRemoveTrailingZeros)).Invoke(FinancialNumberFormatExampleValue);
             FinancialNumberFormatExample = string.Format(_exampleTemplate, example);
         }
 

@@ -2,6 +2,7 @@ using Calculator2.Core;
 using Calculator2.Domain;
 using Calculator2.Domain.Calculator;
 using Calculator2.Domain.Clipboard;
+using Flux;
 
 namespace Calculator2.Views.MainPage.Calculators
 {

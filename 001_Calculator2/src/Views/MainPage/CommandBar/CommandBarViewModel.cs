@@ -95,7 +95,7 @@ namespace Calculator2.Views.MainPage.CommandBar
         /// </summary>
         internal void SetMode(CommandBarMode mode)
         {
-            IsVisible = mode != CommandBarMode.None;
+            IsVisible = mode != CommandBarMode.Hidden;
             AreFavouritesCommandsVisible = mode == CommandBarMode.Favourites;
             AreMemoryCommandsVisible = mode == CommandBarMode.Memory;
             AreHistoryCommandsVisible = mode == CommandBarMode.History;

@@ -4,7 +4,6 @@ using System.Reactive.Disposables;
 using Flux;
 using Calculator2.Common;
 using Calculator2.Core;
-using Calculator2.Core.Extensions;
 using Calculator2.Domain;
 using Calculator2.Domain.Calculator;
 using Calculator2.Views.Resources;

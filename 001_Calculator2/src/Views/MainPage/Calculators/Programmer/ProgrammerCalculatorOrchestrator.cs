@@ -1,5 +1,6 @@
 namespace Calculator2.Views.MainPage.Calculators.Programmer
 {
+    using Ascii;
     using Domain;
     using Domain.Calculator;
     using Domain.Memory;

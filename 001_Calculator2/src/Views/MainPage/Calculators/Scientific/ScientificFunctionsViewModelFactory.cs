@@ -28,7 +28,7 @@ namespace Calculator2.Views.MainPage.Calculators.Scientific
                         CalculatorActionsMapper.CalculatorAction(
                             Domain.Calculator.Calculator.Scientific,
                             actionName,
-                            isUnary: false
+                            preferNextFunctionArgument: false
                         )
                     );
                     // The default view is restored only after the calculator action has been

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Calculator2.Domain.Currencies;
-using Calculator2.Views.LanguageExtensions;
 using Calculator2.Views.Resources;
 
 namespace Calculator2.Views.MainPage.Calculators.Currency.GroupedCurrencies

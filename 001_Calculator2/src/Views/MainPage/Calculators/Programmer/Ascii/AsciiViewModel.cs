@@ -64,7 +64,7 @@ namespace Calculator2.Views.MainPage.Calculators.Programmer.Ascii
                     // platforms. Reversing them puts the most significant byte first, so the
                     // characters read from left to right. The result always has eight characters,
                     // one for each byte, including zero bytes.
-                    var keys = BitConverter.GetBytes(value).Reverse();
+                    var keys = Enumerable.Reverse(BitConverter.GetBytes(value));
 
                     viewModel.AsciiWord = keys.Aggregate(string.Empty, (current, @byte) => current + Domain.Ascii.AsciiKeys.AsciiKey(@byte).DisplayCharacter);
                 });

@@ -23,7 +23,7 @@ namespace Calculator2.Views.MainPage.Calculators.Programmer.Ascii
                         Content = key.Character,
                         OnSelect = () => dispatcher.Dispatch( new AsciiKeyAction( key.NumberKey ) )
                     } ).ToList(),
-                OnTextChange = value => dispatcher.Dispatch( new ReplaceNumberAction<long>( Calculator.Programmer, value ) ),
+                OnTextChange = value => dispatcher.Dispatch( new ReplaceNumberAction<long>( Calculator.Programmer, value, false ) ),
                 OnTextBoxFocusChange = focus => dispatcher.Dispatch( new SetTextBoxFocusAction( focus ) )
             };
     }
