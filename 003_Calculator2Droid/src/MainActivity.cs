@@ -79,7 +79,7 @@ namespace Calculator2.Droid
             [Domain.Calculator.Calculator.Programmer] = () => new ProgrammerCalculatorFragment(),
             [Domain.Calculator.Calculator.Scientific] = () => new ScientificCalculatorFragment(),
             [Domain.Calculator.Calculator.Currency] = () => new CurrencyConverterFragment(),
-            [Domain.Calculator.Calculator.Converter] = () => new UnitConverterFragment()
+            [Domain.Calculator.Calculator.Units] = () => new UnitConverterFragment()
         };
 
         /// <summary>
@@ -95,6 +95,7 @@ namespace Calculator2.Droid
         private ActionBarDrawerToggle _drawerToggle;
         private HistoryView _historyView;
         private MainPageOrchestrator _mainPageOrchestrator;
+        private MainPageViewModel _mainPageViewModel;
         private NavigationView _navigationView;
         private AndroidProductLicenceService _productLicenceService;
         private ProductsView _productsView;
@@ -159,9 +160,9 @@ namespace Calculator2.Droid
                     NavigateToCalculator(Domain.Calculator.Calculator.Currency);
                     _calculators.Push(Domain.Calculator.Calculator.Currency);
                     break;
-                case Page.Converter:
-                    NavigateToCalculator(Domain.Calculator.Calculator.Converter);
-                    _calculators.Push(Domain.Calculator.Calculator.Converter);
+                case Page.Units:
+                    NavigateToCalculator(Domain.Calculator.Calculator.Units);
+                    _calculators.Push(Domain.Calculator.Calculator.Units);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(page), page, null);
@@ -288,7 +289,7 @@ namespace Calculator2.Droid
             _appOrchestrator = new AppOrchestrator(string.Empty, Singleton.Current.Container);
 
             _mainPageOrchestrator = Singleton.Current.Resolve<MainPageOrchestrator>();
-            var mainPageViewModel = _mainPageOrchestrator.ViewModel;
+            var mainPageViewModel = _mainPageViewModel = _mainPageOrchestrator.ViewModel;
 
             _titleBarViewModel = mainPageViewModel.TitleBarViewModel;
             var mainMenuItemViewModels = mainPageViewModel.MainMenuViewModel.ItemViewModels.OfType<MainMenuItemViewModel>().ToList();
@@ -297,12 +298,12 @@ namespace Calculator2.Droid
             var titleBarViewModelObservable = _titleBarViewModel.ObserveProperties();
             var localisedTitles = new[]
             {
-                AndroidResourceLoader.GetLocalisedString(ResourceKey.Scientific.ToString()),
-                AndroidResourceLoader.GetLocalisedString(ResourceKey.Financial.ToString()),
-                AndroidResourceLoader.GetLocalisedString(ResourceKey.Programmer.ToString()),
-                AndroidResourceLoader.GetLocalisedString(ResourceKey.Basic.ToString()),
-                AndroidResourceLoader.GetLocalisedString(ResourceKey.Currency.ToString()),
-                AndroidResourceLoader.GetLocalisedString(ResourceKey.Converter.ToString())
+                AndroidResourceLoader.GetLocalisedString(ResourceKey.CalculatorShortNameScientific.ToString()),
+                AndroidResourceLoader.GetLocalisedString(ResourceKey.CalculatorShortNameFinancial.ToString()),
+                AndroidResourceLoader.GetLocalisedString(ResourceKey.CalculatorShortNameProgrammer.ToString()),
+                AndroidResourceLoader.GetLocalisedString(ResourceKey.CalculatorShortNameBasic.ToString()),
+                AndroidResourceLoader.GetLocalisedString(ResourceKey.ConverterShortNameCurrency.ToString()),
+                AndroidResourceLoader.GetLocalisedString(ResourceKey.ConverterShortNameUnits.ToString())
             };
 
             _subscriptions = new CompositeDisposable
@@ -482,6 +483,21 @@ namespace Calculator2.Droid
                     break;
             }
 
+            return true;
+        }
+
+        /// <summary>
+        /// A typed character goes to the calculator on key down; keys without one keep their
+        /// default handling.
+        /// </summary>
+        public override bool DispatchKeyEvent(KeyEvent e)
+        {
+            if (e.Action != KeyEventActions.Down || e.UnicodeChar == 0)
+            {
+                return base.DispatchKeyEvent(e);
+            }
+
+            _mainPageViewModel.OnKeyEnter((char) e.UnicodeChar);
             return true;
         }
 

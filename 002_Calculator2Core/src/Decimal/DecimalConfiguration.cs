@@ -42,6 +42,7 @@ namespace Calculator2.Core.Decimal
             {
                 {FunctionId.Identity, argument => argument},
                 {FunctionId.Negate, argument => -argument},
+                {FunctionId.SquareRoot, argument => DecimalOperation.Exponentiate(argument, 0.5m)},
                 {FunctionId.Logarithm10, argument => DecimalOperation.LogX(argument, 10m)},
             };
     }

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Calculator2.Domain.Products;
-using Calculator2.Droid.Infrastructure.Products.ProductLicences;
 using Calculator2.Infrastructure.Products;
 using Plugin.CurrentActivity;
 using Plugin.InAppBilling;
@@ -45,10 +44,12 @@ internal sealed partial class AndroidProductLicenceService : IProductLicenceServ
     private readonly Subject<ProductData> _productDataSubject = new Subject<ProductData>();
     private readonly Subject<ProductPurchase> _productPurchaseSubject = new Subject<ProductPurchase>();
 
+    private readonly Subject<Unit> _productRestoreFailedSubject = new Subject<Unit>();
+
     /// <summary>
-    /// Nothing in this class ever raises this subject.
+    /// Raised when RestoreProductsAsync cannot reach billing or its query fails.
     /// </summary>
-    public IObservable<Unit> ProductRestoreFailedObservable { get; } = new Subject<Unit>();
+    public IObservable<Unit> ProductRestoreFailedObservable => _productRestoreFailedSubject;
 
     public AndroidProductLicenceService(IInAppBillingVerifyPurchase purchaseVerifier) {
         _purchaseVerifier = purchaseVerifier;
@@ -127,6 +128,32 @@ internal sealed partial class AndroidProductLicenceService : IProductLicenceServ
         catch (System.Exception) {
             // Something went wrong, inform caller
             _productPurchaseSubject.OnNext(new ProductPurchase(productId, false));
+        }
+        finally {
+            await billing.DisconnectAsync();
+        }
+    }
+
+    /// <summary>
+    /// Looks the purchases up again; each one of a known SKU is reported as a successful purchase,
+    /// so nothing is unlocked unless billing returns it.
+    /// </summary>
+    public async Task RestoreProductsAsync() {
+        IInAppBilling billing = CrossInAppBilling.Current;
+
+        try {
+            if (!await billing.ConnectAsync()) {
+                _productRestoreFailedSubject.OnNext(Unit.Default);
+                return;
+            }
+
+            var purchases = await billing.GetPurchasesAsync(ItemType.InAppPurchase) ?? Enumerable.Empty<InAppBillingPurchase>();
+            foreach (var purchase in purchases.Where(p => ProductIdsBySku.ContainsKey(p.ProductId))) {
+                _productPurchaseSubject.OnNext(new ProductPurchase(ProductIdsBySku[purchase.ProductId], true));
+            }
+        }
+        catch (System.Exception) {
+            _productRestoreFailedSubject.OnNext(Unit.Default);
         }
         finally {
             await billing.DisconnectAsync();

@@ -32,7 +32,7 @@ namespace Calculator2.Droid.Views.Resources
             switch (resourceKey)
             {
                 // This key is answered by a constant rather than a string resource.
-                case ResourceKey.ChangeHistory:
+                case ResourceKey.ChangeHistoryUrl:
                     return ChangeHistoryUrl;
 
                 default:

@@ -9,7 +9,6 @@ using Calculator2.Common;
 using Calculator2.Core;
 using Calculator2.Domain.Calculator;
 using Calculator2.Domain.CalculatorPage;
-using Calculator2.Droid.Resources.Extensions;
 using Calculator2.Droid.Views.MainPage.Calculators.Currency.Favourites;
 using Calculator2.Droid.Views.MainPage.Calculators.Currency.GroupedCurrencies;
 using Calculator2.Droid.Views.MainPage.Calculators.Memory;
@@ -146,28 +145,28 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Currency
                         // show or hide each time, so at most one of memory, favourites and
                         // currencies is visible at once.
                         _memoryButton.Selected = content == Content.Memory;
-                        _favouritesButton.Selected = content == Content.CurrencyConversions;
+                        _favouritesButton.Selected = content == Content.Favourites;
                         ShowMemory(content == Content.Memory, view, viewModel.MemoryViewModel);
-                        ShowFavourites(content == Content.CurrencyConversions, view,
+                        ShowFavourites(content == Content.Favourites, view,
                             viewModel.FavouriteCurrencyConversionsViewModel);
                         ShowCurrencies(content == Content.Currencies, view,
                             viewModel.GroupedCurrenciesViewModel);
                         // The operator keys, digits and equals show only for plain calculator
                         // content. In any panel, the keypad space is left to that panel.
-                        _negateButton.SetVisibility(content == Content.Calculator);
-                        _percentageButton.SetVisibility(content == Content.Calculator);
-                        _divideButton.SetVisibility(content == Content.Calculator);
-                        _multiplyButton.SetVisibility(content == Content.Calculator);
-                        _numberButtons.SetVisibility(content == Content.Calculator);
-                        _subtractButton.SetVisibility(content == Content.Calculator);
-                        _addButton.SetVisibility(content == Content.Calculator);
-                        _equalsButton.SetVisibility(content == Content.Calculator);
+                        _negateButton.SetVisibility(content == Content.Default);
+                        _percentageButton.SetVisibility(content == Content.Default);
+                        _divideButton.SetVisibility(content == Content.Default);
+                        _multiplyButton.SetVisibility(content == Content.Default);
+                        _numberButtons.SetVisibility(content == Content.Default);
+                        _subtractButton.SetVisibility(content == Content.Default);
+                        _addButton.SetVisibility(content == Content.Default);
+                        _equalsButton.SetVisibility(content == Content.Default);
                         // The content buttons (memory, favourites and the rest) stay visible for
                         // calculator, favourites and memory. They are hidden only while the
                         // currency picker is open.
                         _contentButtons.SetVisibility(new[]
                         {
-                            Content.Calculator, Content.CurrencyConversions, Content.Memory
+                            Content.Default, Content.Favourites, Content.Memory
                         }.Contains(content));
                     }),
                 currencyCalculatorObservable
@@ -216,13 +215,13 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Currency
                 _clearButton.ObserveClick()
                     .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Clear.ToString())),
                 _deleteButton.ObserveClick()
-                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Delete.ToString())),
+                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Backspace.ToString())),
                 _deleteButton.ObserveLongClick()
                     .Subscribe(_ =>
-                        viewModel.CalculatorActionCommand.Execute(CalculatorActionId.AllClear.ToString())),
+                        viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Clear.ToString())),
                 _equalsButton.ObserveClick()
                     .Subscribe(_ =>
-                        viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Calculate.ToString())),
+                        viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Equals.ToString())),
                 _addButton.ObserveClick()
                     .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Operator.Add.ToString())),
                 _subtractButton.ObserveClick()
@@ -233,14 +232,14 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Currency
                     .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Operator.Divide.ToString())),
                 _percentageButton.ObserveClick()
                     .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(
-                        CalculatorActionId.ScientificModificationPercentage.ToString())),
+                        CalculatorActionId.Percentage.ToString())),
                 _negateButton.ObserveClick()
                     .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(FunctionId.Negate.ToString())),
                 _memoryButton.ObserveClick()
                     .Subscribe(_ => viewModel.ChangeVisibleContentCommand.Execute(Content.Memory.ToString())),
                 _favouritesButton.ObserveClick()
                     .Subscribe(_ =>
-                        viewModel.ChangeVisibleContentCommand.Execute(Content.CurrencyConversions.ToString())),
+                        viewModel.ChangeVisibleContentCommand.Execute(Content.Favourites.ToString())),
                 _convertFromButton.ObserveLongClick()
                     .Subscribe(_ => { _displayTextView.OpenContextMenu(); }),
                 _convertToButton.ObserveLongClick()

@@ -156,31 +156,31 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Financial
                 observer.SelectDistinct(vm => vm.VisibleContent).Subscribe(content =>
                 {
                     _functionsButton.Selected = content == Content.Functions;
-                    _ratesButton.Selected = content == Content.FinancialRates;
+                    _ratesButton.Selected = content == Content.Rates;
                     _memoryButton.Selected = content == Content.Memory;
                     // The Show calls run for all three panels each time, so the panel being left
                     // is hidden in the same pass that shows the new one.
                     ShowFunctions(content == Content.Functions, view, viewModel.FunctionsViewModel);
-                    ShowRates(content == Content.FinancialRates, view, viewModel.FinancialRatesViewModel);
+                    ShowRates(content == Content.Rates, view, viewModel.FinancialRatesViewModel);
                     ShowMemory(content == Content.Memory, view, viewModel);
-                    // The basic keypad is shown only for Content.Basic; any panel content hides
+                    // The basic keypad is shown only for Content.Default; any panel content hides
                     // every key listed below so the panel can take their place.
-                    _negateButton.SetVisibility(content == Content.Basic);
-                    _percentageButton.SetVisibility(content == Content.Basic);
-                    _divideButton.SetVisibility(content == Content.Basic);
-                    _multiplyButton.SetVisibility(content == Content.Basic);
-                    _numberButtons.SetVisibility(content == Content.Basic);
-                    _subtractButton.SetVisibility(content == Content.Basic);
-                    _addButton.SetVisibility(content == Content.Basic);
-                    _taxPlusButton.SetVisibility(content == Content.Basic);
-                    _taxMinusButton.SetVisibility(content == Content.Basic);
-                    _markupButton.SetVisibility(content == Content.Basic);
-                    _discountButton.SetVisibility(content == Content.Basic);
-                    _logarithm10Button.SetVisibility(content == Content.Basic);
-                    _exponentiateButton.SetVisibility(content == Content.Basic);
-                    _openBracketButton.SetVisibility(content == Content.Basic);
-                    _closeBracketButton.SetVisibility(content == Content.Basic);
-                    _equalsButton.SetVisibility(content == Content.Basic);
+                    _negateButton.SetVisibility(content == Content.Default);
+                    _percentageButton.SetVisibility(content == Content.Default);
+                    _divideButton.SetVisibility(content == Content.Default);
+                    _multiplyButton.SetVisibility(content == Content.Default);
+                    _numberButtons.SetVisibility(content == Content.Default);
+                    _subtractButton.SetVisibility(content == Content.Default);
+                    _addButton.SetVisibility(content == Content.Default);
+                    _taxPlusButton.SetVisibility(content == Content.Default);
+                    _taxMinusButton.SetVisibility(content == Content.Default);
+                    _markupButton.SetVisibility(content == Content.Default);
+                    _discountButton.SetVisibility(content == Content.Default);
+                    _logarithm10Button.SetVisibility(content == Content.Default);
+                    _exponentiateButton.SetVisibility(content == Content.Default);
+                    _openBracketButton.SetVisibility(content == Content.Default);
+                    _closeBracketButton.SetVisibility(content == Content.Default);
+                    _equalsButton.SetVisibility(content == Content.Default);
                 }),
                 //bind button presses to commands
                 _zeroButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(NumberKey.Zero.ToString())),
@@ -194,26 +194,26 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Financial
                 _eightButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(NumberKey.Eight.ToString())),
                 _nineButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(NumberKey.Nine.ToString())),
                 _decimalPointButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(NumberKey.DecimalPoint.ToString())),
-                _clearButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.ClearEverything.ToString())),
-                _deleteButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.DeletePreviousCharacter.ToString())),
-                _deleteButton.ObserveLongClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.ClearAll.ToString())),
+                _clearButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Clear.ToString())),
+                _deleteButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Backspace.ToString())),
+                _deleteButton.ObserveLongClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Clear.ToString())),
                 _equalsButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Equals.ToString())),
                 _addButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Operator.Add.ToString())),
                 _subtractButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Operator.Subtract.ToString())),
                 _multiplyButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Operator.Multiply.ToString())),
                 _divideButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Operator.Divide.ToString())),
-                _exponentiateButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Operator.Power.ToString())),
+                _exponentiateButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Operator.Exponentiate.ToString())),
                 _logarithm10Button.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(FunctionId.Logarithm10.ToString())),
-                _taxPlusButton.ObserveClick().Subscribe(_ => viewModel.RateCommand.Execute(nameof(viewModel.AddTax))),
-                _taxMinusButton.ObserveClick().Subscribe(_ => viewModel.RateCommand.Execute(nameof(viewModel.SubtractTax))),
-                _markupButton.ObserveClick().Subscribe(_ => viewModel.RateCommand.Execute(nameof(viewModel.Markup))),
-                _discountButton.ObserveClick().Subscribe(_ => viewModel.RateCommand.Execute(nameof(viewModel.Discount))),
+                _taxPlusButton.ObserveClick().Subscribe(_ => viewModel.RateCommand.Execute("AddTax")),
+                _taxMinusButton.ObserveClick().Subscribe(_ => viewModel.RateCommand.Execute("SubtractTax")),
+                _markupButton.ObserveClick().Subscribe(_ => viewModel.RateCommand.Execute("Markup")),
+                _discountButton.ObserveClick().Subscribe(_ => viewModel.RateCommand.Execute("Discount")),
                 _openBracketButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.OpenBracket.ToString())),
                 _closeBracketButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.CloseBracket.ToString())),
                 _percentageButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Percentage.ToString())),
                 _negateButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(FunctionId.Negate.ToString())),
                 _functionsButton.ObserveClick().Subscribe(_ => viewModel.ChangeVisibleContentCommand.Execute(Content.Functions.ToString())),
-                _ratesButton.ObserveClick().Subscribe(_ => viewModel.ChangeVisibleContentCommand.Execute(Content.FinancialRates.ToString())),
+                _ratesButton.ObserveClick().Subscribe(_ => viewModel.ChangeVisibleContentCommand.Execute(Content.Rates.ToString())),
                 _memoryButton.ObserveClick().Subscribe(_ => viewModel.ChangeVisibleContentCommand.Execute(Content.Memory.ToString())),
                 _displayTextView.ObserveLongClick().Subscribe(v => v.OpenContextMenu())
             };

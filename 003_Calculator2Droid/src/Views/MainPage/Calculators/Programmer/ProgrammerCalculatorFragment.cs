@@ -188,29 +188,29 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Programmer
                         // Only the button for the open panel is marked selected. When content is
                         // None, every panel button is deselected.
                         _functionsButton.Selected = content == Content.Functions;
-                        _asciiButton.Selected = content == Content.Ascii;
+                        _asciiButton.Selected = content == Content.ASCII;
                         _bitsButton.Selected = content == Content.Bits;
                         _memoryButton.Selected = content == Content.Memory;
                         // Every Show call runs on each change. The chosen panel is inflated if
                         // needed and shown, and every already inflated panel is hidden, so at most
                         // one panel is visible.
                         ShowFunctions(content == Content.Functions, view, viewModel.FunctionsViewModel);
-                        ShowAsciiView(content == Content.Ascii, view, inflater, viewModel.AsciiViewModel);
+                        ShowAsciiView(content == Content.ASCII, view, inflater, viewModel.AsciiViewModel);
                         ShowBitsView(content == Content.Bits, view, viewModel.BitsViewModel);
                         ShowMemory(content == Content.Memory, view, viewModel);
                         // While any panel is open, the operators, equals and the whole number pad
                         // are hidden, presumably to give the panel their space. They return only
                         // when content is None.
-                        _andButton.SetVisibility(content == Content.None);
-                        _orButton.SetVisibility(content == Content.None);
-                        _xorButton.SetVisibility(content == Content.None);
-                        _notButton.SetVisibility(content == Content.None);
-                        _divideButton.SetVisibility(content == Content.None);
-                        _multiplyButton.SetVisibility(content == Content.None);
-                        _subtractButton.SetVisibility(content == Content.None);
-                        _addButton.SetVisibility(content == Content.None);
-                        _equalsButton.SetVisibility(content == Content.None);
-                        _numberButtons.SetVisibility(content == Content.None);
+                        _andButton.SetVisibility(content == Content.Default);
+                        _orButton.SetVisibility(content == Content.Default);
+                        _xorButton.SetVisibility(content == Content.Default);
+                        _notButton.SetVisibility(content == Content.Default);
+                        _divideButton.SetVisibility(content == Content.Default);
+                        _multiplyButton.SetVisibility(content == Content.Default);
+                        _subtractButton.SetVisibility(content == Content.Default);
+                        _addButton.SetVisibility(content == Content.Default);
+                        _equalsButton.SetVisibility(content == Content.Default);
+                        _numberButtons.SetVisibility(content == Content.Default);
                     }),
 
                 viewModelProperties
@@ -261,7 +261,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Programmer
                 _asciiButton
                     .ObserveClick()
                     .Subscribe(_ =>
-                        viewModel.ChangeVisibleContentCommand.Execute(Content.Ascii.ToString())),
+                        viewModel.ChangeVisibleContentCommand.Execute(Content.ASCII.ToString())),
 
                 _bitsButton
                     .ObserveClick()
@@ -383,19 +383,19 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Programmer
 
                 _negateButton
                     .ObserveClick()
-                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(FunctionId.ToggleSign.ToString())),
+                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(FunctionId.Negate.ToString())),
 
                 _deleteButton
                     .ObserveClick()
-                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Delete.ToString())),
+                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Backspace.ToString())),
 
                 _deleteButton
                     .ObserveLongClick()
-                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.DeleteExpression.ToString())),
+                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Clear.ToString())),
 
                 _equalsButton
                     .ObserveClick()
-                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Calculate.ToString())),
+                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Equals.ToString())),
 
                 _decimalDisplayButton
                     .ObserveClick()

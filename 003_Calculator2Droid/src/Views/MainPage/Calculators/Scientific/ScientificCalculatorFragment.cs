@@ -173,22 +173,22 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Scientific
                     // delete, decimal point and panel buttons stay visible in every content mode.
                     // Some of these keys belong to the numberButtons group, so hiding that group
                     // also covers them.
-                    _sinButton.SetVisibility(content == Content.Calculator);
-                    _cosButton.SetVisibility(content == Content.Calculator);
-                    _tanButton.SetVisibility(content == Content.Calculator);
-                    _exponentiateButton.SetVisibility(content == Content.Calculator);
-                    _openBracketButton.SetVisibility(content == Content.Calculator);
-                    _closeBracketButton.SetVisibility(content == Content.Calculator);
-                    _squareRootButton.SetVisibility(content == Content.Calculator);
-                    _divideButton.SetVisibility(content == Content.Calculator);
-                    _negateButton.SetVisibility(content == Content.Calculator);
-                    _exponentButton.SetVisibility(content == Content.Calculator);
-                    _squareButton.SetVisibility(content == Content.Calculator);
-                    _multiplyButton.SetVisibility(content == Content.Calculator);
-                    _subtractButton.SetVisibility(content == Content.Calculator);
-                    _addButton.SetVisibility(content == Content.Calculator);
-                    _equalsButton.SetVisibility(content == Content.Calculator);
-                    _numberButtons.SetVisibility(content == Content.Calculator);
+                    _sinButton.SetVisibility(content == Content.Default);
+                    _cosButton.SetVisibility(content == Content.Default);
+                    _tanButton.SetVisibility(content == Content.Default);
+                    _exponentiateButton.SetVisibility(content == Content.Default);
+                    _openBracketButton.SetVisibility(content == Content.Default);
+                    _closeBracketButton.SetVisibility(content == Content.Default);
+                    _squareRootButton.SetVisibility(content == Content.Default);
+                    _divideButton.SetVisibility(content == Content.Default);
+                    _negateButton.SetVisibility(content == Content.Default);
+                    _exponentButton.SetVisibility(content == Content.Default);
+                    _squareButton.SetVisibility(content == Content.Default);
+                    _multiplyButton.SetVisibility(content == Content.Default);
+                    _subtractButton.SetVisibility(content == Content.Default);
+                    _addButton.SetVisibility(content == Content.Default);
+                    _equalsButton.SetVisibility(content == Content.Default);
+                    _numberButtons.SetVisibility(content == Content.Default);
                 }),
                 _functionsButton.ObserveClick().Subscribe(_ =>
                 {
@@ -220,7 +220,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Scientific
                 }),
                 _exponentiateButton.ObserveClick().Subscribe(_ =>
                 {
-                    viewModel.CalculatorActionCommand.Execute(Operator.Pow.ToString());
+                    viewModel.CalculatorActionCommand.Execute(Operator.Exponentiate.ToString());
                 }),
                 _openBracketButton.ObserveClick().Subscribe(_ =>
                 {
@@ -312,7 +312,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Scientific
                 }),
                 _deleteButton.ObserveLongClick().Subscribe(_ =>
                 {
-                    viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Shift.ToString());
+                    viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Clear.ToString());
                 }),
                 _equalsButton.ObserveClick().Subscribe(_ =>
                 {

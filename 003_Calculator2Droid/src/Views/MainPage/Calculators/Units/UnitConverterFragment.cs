@@ -19,7 +19,6 @@ using Calculator2.Views.MainPage.Calculators.Memory;
 using Calculator2.Views.MainPage.Calculators.Units;
 using Calculator2.Views.MainPage.Calculators.Units.Favourites;
 using Calculator2.Views.MainPage.Calculators.Units.GroupedUnits;
-using Flux.CalculatorPage;
 
 namespace Calculator2.Droid.Views.MainPage.Calculators.Units
 {
@@ -166,18 +165,18 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units
 
                         // The operator and number keys appear only in Main content. The panels
                         // take their place otherwise.
-                        _negateButton.SetVisibility(content == Content.Main);
-                        _exponentButton.SetVisibility(content == Content.Main);
-                        _divideButton.SetVisibility(content == Content.Main);
-                        _multiplyButton.SetVisibility(content == Content.Main);
-                        _numberButtons.SetVisibility(content == Content.Main);
-                        _subtractButton.SetVisibility(content == Content.Main);
-                        _addButton.SetVisibility(content == Content.Main);
-                        _equalsButton.SetVisibility(content == Content.Main);
+                        _negateButton.SetVisibility(content == Content.Default);
+                        _exponentButton.SetVisibility(content == Content.Default);
+                        _divideButton.SetVisibility(content == Content.Default);
+                        _multiplyButton.SetVisibility(content == Content.Default);
+                        _numberButtons.SetVisibility(content == Content.Default);
+                        _subtractButton.SetVisibility(content == Content.Default);
+                        _addButton.SetVisibility(content == Content.Default);
+                        _equalsButton.SetVisibility(content == Content.Default);
 
                         // The content buttons stay visible for Main, Favourites and Memory. They
                         // are hidden only when the units panel is showing.
-                        _contentButtons.SetVisibility(new[] { Content.Main, Content.Favourites, Content.Memory }.Contains(content));
+                        _contentButtons.SetVisibility(new[] { Content.Default, Content.Favourites, Content.Memory }.Contains(content));
                     }),
                 viewModelPropertyChanged
                     .SelectDistinct(vm => vm.ConvertFromName)
@@ -216,21 +215,21 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units
                 _clearButton.ObserveClick()
                     .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Clear.ToString())),
                 _deleteButton.ObserveClick()
-                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Delete.ToString())),
+                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Backspace.ToString())),
                 _deleteButton.ObserveLongClick()
-                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.ClearAll.ToString())),
+                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Clear.ToString())),
                 _equalsButton.ObserveClick()
-                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Enter.ToString())),
+                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Equals.ToString())),
                 _addButton.ObserveClick()
-                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Core.Operator.Plus.ToString())),
+                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Core.Operator.Add.ToString())),
                 _subtractButton.ObserveClick()
-                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Core.Operator.Minus.ToString())),
+                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Core.Operator.Subtract.ToString())),
                 _multiplyButton.ObserveClick()
                     .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Core.Operator.Multiply.ToString())),
                 _divideButton.ObserveClick()
                     .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Core.Operator.Divide.ToString())),
                 _exponentButton.ObserveClick()
-                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(NumberKey.ExponentOne.ToString())),
+                    .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(NumberKey.Exponent.ToString())),
                 _negateButton.ObserveClick()
                     .Subscribe(_ => viewModel.CalculatorActionCommand.Execute(FunctionId.Negate.ToString())),
                 _memoryButton.ObserveClick()

@@ -6,7 +6,6 @@ using Android.Util;
 using Android.Widget;
 using Calculator2.Core;
 using Calculator2.Domain.Calculator;
-using Calculator2.Droid.Support;
 using Calculator2.Views.MainPage.Calculators.Functions;
 
 namespace Calculator2.Droid.Views.MainPage.Calculators.Programmer.Functions
@@ -81,16 +80,16 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Programmer.Functions
                 _shiftRightButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Operator.ShiftRight.ToString())),
                 _rotateLeftButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(FunctionId.RotateLeft.ToString())),
                 _rotateRightButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(FunctionId.RotateRight.ToString())),
-                _answerButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Ans.ToString())),
+                _answerButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Answer.ToString())),
                 _squareButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(FunctionId.Square.ToString())),
                 _cubeButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(FunctionId.Cube.ToString())),
                 _factorialButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(FunctionId.Factorial.ToString())),
                 _combinationButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Operator.Combination.ToString())),
                 _permutationButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Operator.Permutation.ToString())),
-                _exponentiateButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Operator.Exponentiation.ToString())),
+                _exponentiateButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Operator.Exponentiate.ToString())),
                 _logXButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Operator.LogX.ToString())),
                 _randomButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Random.ToString())),
-                _percentageButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.ToggleSign.ToString())),
+                _percentageButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Percentage.ToString())),
                 _moduloButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(Operator.Modulo.ToString())),
                 _absoluteButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(FunctionId.Absolute.ToString())),
                 _twoToThePowerButton.ObserveClick().Subscribe(_ => viewModel.CalculatorActionCommand.Execute(FunctionId.TwoToThePower.ToString())),

@@ -244,7 +244,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Scientific.Functions
 					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.NaturalLogarithm.ToString()); }),
 				_logXButton
 					.ObserveClick()
-					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.Operator.LogarithmX.ToString()); }),
+					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.Operator.LogX.ToString()); }),
 				_randomButton
 					.ObserveClick()
 					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(CalculatorActionId.Random.ToString()); }),
@@ -268,73 +268,73 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Scientific.Functions
 					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Reciprocal.ToString()); }),
 				_asinButton
 					.ObserveClick()
-					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Arcsin.ToString()); }),
+					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Asin.ToString()); }),
 				_sinhButton
 					.ObserveClick()
 					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Sinh.ToString()); }),
 				_asinhButton
 					.ObserveClick()
-					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Arcsinh.ToString()); }),
+					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Asinh.ToString()); }),
 				_piButton
 					.ObserveClick()
 					.Subscribe(_ => { viewModel.ConstantCommand.Execute(ConstantIdentifier.Pi.ToString()); }),
 				_acosButton
 					.ObserveClick()
-					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Arccos.ToString()); }),
+					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Acos.ToString()); }),
 				_coshButton
 					.ObserveClick()
 					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Cosh.ToString()); }),
 				_acoshButton
 					.ObserveClick()
-					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Arccosh.ToString()); }),
+					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Acosh.ToString()); }),
 				_eulersNumberButton
 					.ObserveClick()
 					.Subscribe(_ => { viewModel.ConstantCommand.Execute(ConstantIdentifier.EulersNumber.ToString()); }),
 				_atanButton
 					.ObserveClick()
-					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Arctan.ToString()); }),
+					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Atan.ToString()); }),
 				_tanhButton
 					.ObserveClick()
 					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Tanh.ToString()); }),
 				_atanhButton
 					.ObserveClick()
-					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Arctanh.ToString()); }),
+					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Atanh.ToString()); }),
 				_cosecButton
 					.ObserveClick()
 					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Cosec.ToString()); }),
 				_acosecButton
 					.ObserveClick()
-					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Arccosec.ToString()); }),
+					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Acosec.ToString()); }),
 				_cosechButton
 					.ObserveClick()
 					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Cosech.ToString()); }),
 				_acosechButton
 					.ObserveClick()
-					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Arccosech.ToString()); }),
+					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Acosech.ToString()); }),
 				_secButton
 					.ObserveClick()
 					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Sec.ToString()); }),
 				_asecButton
 					.ObserveClick()
-					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Arcsec.ToString()); }),
+					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Asec.ToString()); }),
 				_sechButton
 					.ObserveClick()
 					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Sech.ToString()); }),
 				_asechButton
 					.ObserveClick()
-					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Arcsech.ToString()); }),
+					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Asech.ToString()); }),
 				_cotButton
 					.ObserveClick()
 					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Cot.ToString()); }),
 				_acotButton
 					.ObserveClick()
-					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Arccot.ToString()); }),
+					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Acot.ToString()); }),
 				_cothButton
 					.ObserveClick()
 					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Coth.ToString()); }),
 				_acothButton
 					.ObserveClick()
-					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Arccoth.ToString()); }),
+					.Subscribe(_ => { viewModel.CalculatorActionCommand.Execute(Core.FunctionId.Acoth.ToString()); }),
 				_fixedPointToScientificButton
 					.ObserveClick()
 					.Subscribe(_ => { viewModel.FixedPointToScientificCommand.Execute(null); }),
