@@ -1,36 +1,15 @@
-using System;
-using System.IO;
 using Android.Runtime;
-using AndroidHost;
 using Xunit;
 
 namespace Calculator2.Tests.App
 {
-    /// <summary>
-    /// Issue 5's jobs, through MainActivity on the device host; each test starts the app on its own
-    /// data folder, as a first run.
-    /// </summary>
-    public sealed class MainActivityTests : IDisposable
+    public sealed class MainActivityTests : AppTest
     {
-        private readonly string _data = Path.Combine(Path.GetTempPath(), "calculator2-app-" + Guid.NewGuid().ToString("N"));
-        private readonly Driver _driver;
-
-        public MainActivityTests()
-        {
-            _driver = new Driver(_data);
-        }
-
-        public void Dispose()
-        {
-            _driver.Dispose();
-            Directory.Delete(_data, true);
-        }
-
         [Fact]
         public void OpensOnTheDefaultCalculatorWithItsTitle()
         {
-            Assert.Equal(ResourceTable.GetString("CalculatorShortNameBasic"), _driver.Title);
-            Assert.Equal("0", _driver.Text("displayTextView"));
+            Assert.Equal(ResourceTable.GetString("CalculatorShortNameBasic"), Driver.Title);
+            Assert.Equal("0", Driver.Text("displayTextView"));
         }
 
         [Fact]
@@ -44,13 +23,13 @@ namespace Calculator2.Tests.App
                 ("Units", "ConverterShortNameUnits", false), ("Basic", "CalculatorShortNameBasic", false)
             })
             {
-                _driver.Drawer("NavigationItem" + item);
+                Driver.Drawer("NavigationItem" + item);
 
-                Assert.Equal(ResourceTable.GetString(title), _driver.Title);
-                Assert.Equal(paid, _driver.Screen().Contains(upgrade));
+                Assert.Equal(ResourceTable.GetString(title), Driver.Title);
+                Assert.Equal(paid, Driver.Screen().Contains(upgrade));
                 if (paid)
                 {
-                    _driver.Dialog(ResourceTable.GetString("MessageViewClose"));
+                    Driver.Dialog(ResourceTable.GetString("MessageViewClose"));
                 }
             }
         }
@@ -58,11 +37,11 @@ namespace Calculator2.Tests.App
         [Fact]
         public void BackReturnsToThePreviousCalculator()
         {
-            _driver.Drawer("NavigationItemScientific");
+            Driver.Drawer("NavigationItemScientific");
 
-            _driver.Back();
+            Driver.Back();
 
-            Assert.Equal(ResourceTable.GetString("CalculatorShortNameBasic"), _driver.Title);
+            Assert.Equal(ResourceTable.GetString("CalculatorShortNameBasic"), Driver.Title);
         }
 
         [Theory]
@@ -70,14 +49,14 @@ namespace Calculator2.Tests.App
         [InlineData("Scientific")]
         public void SevenPlusFiveTappedMakesTwelve(string calculator)
         {
-            _driver.Drawer("NavigationItem" + calculator);
+            Driver.Drawer("NavigationItem" + calculator);
 
             foreach (var key in new[] { "number7Button", "addButton", "number5Button", "equalsButton" })
             {
-                _driver.Tap(key);
+                Driver.Tap(key);
             }
 
-            Assert.Equal("12", _driver.Text("displayTextView"));
+            Assert.Equal("12", Driver.Text("displayTextView"));
         }
 
         [Theory]
@@ -85,11 +64,11 @@ namespace Calculator2.Tests.App
         [InlineData("Scientific")]
         public void SevenPlusFiveTypedMakesTwelve(string calculator)
         {
-            _driver.Drawer("NavigationItem" + calculator);
+            Driver.Drawer("NavigationItem" + calculator);
 
-            _driver.Key("7+5=");
+            Driver.Key("7+5=");
 
-            Assert.Equal("12", _driver.Text("displayTextView"));
+            Assert.Equal("12", Driver.Text("displayTextView"));
         }
     }
 }
