@@ -76,7 +76,12 @@ namespace AndroidHost
         public void Menu(string id) => _looper.Run(() =>
         {
             var item = Activity.OptionsMenu.FindItem(IdOf(id));
-            if (item == null || !item.IsVisible) { throw new InvalidOperationException($"No menu item {id} is shown"); }
+            if (item == null || !item.IsVisible)
+            {
+                // Else an item of a toolbar shown in the layout (a command bar).
+                Check(FindAll<Toolbar>(Activity.ContentView).Any(t => t.SelectItem(IdOf(id))), $"No menu item {id} is shown");
+                return;
+            }
             Activity.PerformOptionsItemSelected(item.ItemId);
         });
 
@@ -108,6 +113,14 @@ namespace AndroidHost
             Check(done, $"Row {n} of {listId} takes no tap");
         });
 
+        /// <summary>Taps the first row of a list that shows this text.</summary>
+        public void Row(string listId, string text) => Row(listId, _looper.Run(() =>
+        {
+            var list = Find<ViewGroup>(listId);
+            var n = Enumerable.Range(0, list.ChildCount).FirstOrDefault(i => FindAll<TextView>(list.GetChildAt(i)).Any(t => t.Text == text), -1);
+            return n >= 0 ? n : throw new InvalidOperationException($"No row of {listId} shows {text}");
+        }));
+
         public void Swipe(string listId, int n) => _looper.Run(() => Check(Find<RecyclerView>(listId).SwipeItem(n), $"Row {n} of {listId} cannot be swiped"));
 
         public void Dialog(string buttonText) => _looper.Run(() =>
@@ -133,6 +146,10 @@ namespace AndroidHost
             screen.AppendLine($"title: {Title}");
             Print(screen, Activity.ContentView, 0);
             foreach (var item in Items(Activity.OptionsMenu))
+            {
+                screen.AppendLine($"menu: {item}");
+            }
+            foreach (var item in FindAll<Toolbar>(Activity.ContentView).Where(t => t.IsShown).SelectMany(t => Items(t.Menu)))
             {
                 screen.AppendLine($"menu: {item}");
             }

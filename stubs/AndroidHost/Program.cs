@@ -12,7 +12,7 @@ for (var i = 0; i + 1 < args.Length; i++)
 }
 
 const string Help = "commands: tap <id>, longtap <id>, type <id> <text>, key <chars>, menu <id>, drawer <id>, popup <id>, "
-    + "row <list id> <n>, swipe <list id> <n>, dialog <button>, back, screen, quit";
+    + "row <list id> <n or text>, swipe <list id> <n>, dialog <button>, back, screen, quit";
 
 using var driver = new Driver(data);
 Console.WriteLine($"data folder: {data}");
@@ -40,7 +40,7 @@ while ((line = Console.ReadLine()) != null)
             case "menu": driver.Menu(rest); break;
             case "drawer": driver.Drawer(rest); break;
             case "popup": driver.Popup(rest); break;
-            case "row": driver.Row(words[0], int.Parse(last)); break;
+            case "row": if (int.TryParse(last, out var n)) { driver.Row(words[0], n); } else { driver.Row(words[0], last); } break;
             case "swipe": driver.Swipe(words[0], int.Parse(last)); break;
             case "dialog": driver.Dialog(rest); break;
             case "back": driver.Back(); break;
