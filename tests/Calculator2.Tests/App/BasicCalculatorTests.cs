@@ -36,6 +36,7 @@ namespace Calculator2.Tests.App
         public void MemoryPanelAddsSubtractsRecallsAndClears()
         {
             Driver.Key("5=");
+            Assert.False(Driver.IsVisible("commandBar"));
             Tap("memoryButton", "commandbar_memory_plus", "memoryButton");
             Assert.True(Driver.IsVisible("number3Button"));
             Assert.False(Driver.IsVisible("memoryListView"));
