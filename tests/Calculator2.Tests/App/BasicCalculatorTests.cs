@@ -37,19 +37,23 @@ namespace Calculator2.Tests.App
         {
             Driver.Key("5=");
             Assert.False(Driver.IsVisible("commandBar"));
-            Tap("memoryButton", "commandbar_memory_plus", "memoryButton");
+            Tap("memoryButton");
+            Driver.Menu("commandbar_memory_plus");
+            Tap("memoryButton");
             Assert.True(Driver.IsVisible("number3Button"));
             Assert.False(Driver.IsVisible("memoryListView"));
 
             Driver.Key("3=");
-            Tap("memoryButton", "commandbar_memory_minus");
+            Tap("memoryButton");
+            Driver.Menu("commandbar_memory_minus");
             Assert.Equal(new[] { "5", "-3" }, MemoryRows());
 
             Driver.Row("memoryListView", 1);
             Assert.Equal("-3", Driver.Text("displayTextView"));
             Assert.False(Driver.IsVisible("memoryListView"));
 
-            Tap("memoryButton", "commandbar_memory_delete");
+            Tap("memoryButton");
+            Driver.Menu("commandbar_memory_delete");
             Assert.Empty(MemoryRows());
             Tap("memoryButton");
             Assert.False(Driver.IsVisible("memoryListView"));
