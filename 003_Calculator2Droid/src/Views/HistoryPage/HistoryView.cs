@@ -39,7 +39,7 @@ namespace Calculator2.Droid.Views.HistoryPage
                 _closeButton = FindViewById<Button>(Resource.Id.historyCloseButton);
             }
 
-            _historyListView = new HistoryListView(Context, null);
+            _historyListView = new HistoryListView(Context, null) { Id = Resource.Id.historyListView };
             _historyListContainer.AddView(_historyListView);
             _historyListView.BindTo(viewModel.HistoryViewModel);
 
