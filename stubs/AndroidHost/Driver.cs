@@ -107,7 +107,7 @@ namespace AndroidHost
                 ExpandableListView list => list.Rows[n].Child >= 0 && list.PerformChildClick(list.Rows[n].Group, list.Rows[n].Child),
                 ListView list => list.PerformItemClick(n),
                 AutoCompleteTextView field => field.PerformItemClick(n),
-                ViewGroup list => list.GetChildAt(n).PerformClick(),
+                ViewGroup list => list.GetChildAt(n).Enabled && list.GetChildAt(n).PerformClick(),
                 _ => throw new InvalidOperationException($"{listId} is not a list")
             };
             Check(done, $"Row {n} of {listId} takes no tap");
