@@ -1,4 +1,3 @@
-using System;
 using Android.Runtime;
 using Plugin.InAppBilling;
 using Xunit;
@@ -16,7 +15,7 @@ namespace Calculator2.Tests.App
 
             Driver.Menu("historyList");
             Assert.Contains("9 - 2 = 7", Driver.Screen());
-            Driver.Row("historyListView", 1);
+            Driver.Row("historyListView", "7 + 5 = 12");
 
             Assert.False(Driver.IsVisible("historyView"));
             Assert.Equal("12", Driver.Text("displayTextView"));
