@@ -60,6 +60,10 @@ namespace AndroidHost
 
         public void Tap(string id) => _looper.Run(() => Enabled(Find(id)).PerformClick());
 
+        /// <summary>Taps the n-th (from 0) shown view with that id, e.g. the button of a list's n-th row.</summary>
+        public void Tap(string id, int n) => _looper.Run(() => Enabled(FindAll<View>(Activity.ContentView)
+            .Where(v => v.Id == IdOf(id) && v.IsShown).ElementAtOrDefault(n) ?? throw new InvalidOperationException($"No view {id} number {n} is shown")).PerformClick());
+
         public void LongTap(string id) => _looper.Run(() => Enabled(Find(id)).PerformLongClick());
 
         public void Type(string id, string text) => _looper.Run(() => Find<TextView>(id).Text = text);
@@ -245,7 +249,8 @@ namespace AndroidHost
             for (var i = 0; i < menu.Size(); i++)
             {
                 var item = menu.GetItem(i);
-                if (item.IsVisible) { yield return $"{ResourceTable.GetName(item.ItemId)} {item.TitleFormatted}".TrimEnd(); }
+                var icon = item is MenuItem { IconId: > 0 } shown ? $" [{ResourceTable.GetName(shown.IconId)}]" : string.Empty;
+                if (item.IsVisible) { yield return $"{ResourceTable.GetName(item.ItemId)} {item.TitleFormatted}".TrimEnd() + icon; }
             }
         }
 

@@ -60,11 +60,20 @@ namespace Plugin.InAppBilling
             return purchases;
         }
 
-        /// <summary>The store holds no product details here, so none are returned.</summary>
+        /// <summary>The products the store offers for sale, with their local prices.</summary>
+        private static readonly Dictionary<string, string> Catalogue = new Dictionary<string, string>
+        {
+            ["com.telvonia.calculator2_premium"] = "€4.99",
+            ["com.telvonia.calculator2_financial"] = "€2.99",
+            ["com.telvonia.calculator2_currency"] = "€2.99"
+        };
+
+        /// <summary>Details of the asked products that the store's catalogue holds.</summary>
         public Task<IEnumerable<InAppBillingProduct>> GetProductInfoAsync(ItemType itemType, params string[] productIds)
         {
             EnsureConnected();
-            return Task.FromResult(Enumerable.Empty<InAppBillingProduct>());
+            return Task.FromResult<IEnumerable<InAppBillingProduct>>(productIds.Where(Catalogue.ContainsKey)
+                .Select(id => new InAppBillingProduct {ProductId = id, LocalizedPrice = Catalogue[id]}).ToList());
         }
 
         /// <summary>Nothing can be paid: the purchase ends without a result (unpaid).</summary>
