@@ -43,8 +43,7 @@ namespace Calculator2.Tests.App
         public void ProductsShowEachProductABuyEndsUnpaidAndAMarkedPurchaseUnlocksItsCalculator()
         {
             Assert.False(Driver.IsVisible("progressIndicatorView"));
-            Driver.Drawer("NavigationItemCurrency");
-            Driver.Dialog(ResourceTable.GetString("MessageViewGetMoreFeatures"));
+            Driver.Drawer("NavigationItemProducts");
 
             var screen = Driver.Screen();
             foreach (var product in new[] { "Premium", "Financial", "Currency" })
@@ -60,7 +59,11 @@ namespace Calculator2.Tests.App
             Driver.Dialog(ResourceTable.GetString("MessageViewClose"));
             Driver.Tap("restorePurchasesButton");
             Assert.Contains("NavigationItemCurrency Currency [ic_lock]", Driver.Screen());
+            Driver.Back();
+            Assert.False(Driver.IsVisible("productsView"));
 
+            Driver.Drawer("NavigationItemCurrency");
+            Driver.Dialog(ResourceTable.GetString("MessageViewGetMoreFeatures"));
             CrossInAppBilling.TestMarkPurchased("com.telvonia.calculator2_currency");
             Driver.Tap("restorePurchasesButton");
             Assert.Contains($"productPurchaseButton Button {ResourceTable.GetString("PurchaseButtonInstalled")}", Driver.Screen());
