@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using AndroidX.RecyclerView.Widget;
@@ -18,11 +19,15 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Currency.Favourites {
             _viewModel = viewModel;
 
             // Both item property changes and collection changes trigger a full rebind, since no
-            // finer-grained notifications are raised.
+            // finer-grained notifications are raised. The items are observed afresh after each
+            // collection change, so rows added later show their conversion too.
             _subscriptions = new CompositeDisposable(
                 _viewModel
                    .ItemViewModels
-                   .ObserveAllPropertyChanges()
+                   .ObserveCollectionChanges()
+                   .StartWith((NotifyCollectionChangedEventArgs) null)
+                   .Select(_ => _viewModel.ItemViewModels.ObserveAllPropertyChanges())
+                   .Switch()
                    .Subscribe(p => this.NotifyDataSetChanged()),
                 _viewModel
                    .ItemViewModels
