@@ -81,6 +81,7 @@ namespace Calculator2.Tests.App
         public void FavouritesAreAdded_Selected_SwipedAway_AndAllDeleted()
         {
             Unlock();
+            Assert.False(Driver.IsVisible("commandBar"));
             Driver.Tap("favouritesButton");
             Driver.Menu("commandbar_favourites_add");
             Driver.Tap("convertToButton");
