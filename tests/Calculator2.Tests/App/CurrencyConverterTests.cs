@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Android.Runtime;
 using Plugin.InAppBilling;
@@ -50,8 +51,11 @@ namespace Calculator2.Tests.App
                 Driver.Menu("updateRates");
                 SynchronizationContext.Current.Post(_ => progress = Driver.IsVisible("progressIndicatorProgressBar") ? Driver.Text("progressIndicatorMessageTextView") : null, null);
             });
+            // The server stamps its answer with the current second, so a slow machine may say a few seconds ago.
+            var completed = new Regex("^(" + Regex.Escape(ResourceTable.GetString("ProgressIndicatorRatesUpToDate")) + "|"
+                + Regex.Escape(ResourceTable.GetString("ProgressIndicatorLastUpdatedSecondsAgo")).Replace(@"\{0}", @"\d+") + ")$");
             WaitFor(() => Driver.IsVisible("progressIndicatorMessageTextView") && !Driver.IsVisible("progressIndicatorProgressBar")
-                && Driver.Text("progressIndicatorMessageTextView") == ResourceTable.GetString("ProgressIndicatorRatesUpToDate"));
+                && completed.IsMatch(Driver.Text("progressIndicatorMessageTextView")));
 
             Assert.Equal(ResourceTable.GetString("ProgressIndicatorUpdatingRates"), progress);
             Assert.Equal("€0.50", Driver.Text("convertedDisplayTextView"));
