@@ -60,6 +60,15 @@ namespace AndroidHost
 
         public void Tap(string id) => _looper.Run(() => Enabled(Find(id)).PerformClick());
 
+        /// <summary>Taps the first shown view with this text (a tab, a row without an id): the view or the nearest parent that takes clicks gets it, as under a finger.</summary>
+        public void TapText(string text) => _looper.Run(() =>
+        {
+            View view = FindAll<TextView>(Activity.ContentView).FirstOrDefault(v => v.IsShown && v.Text == text)
+                ?? throw new InvalidOperationException($"No view shows {text}");
+            while (view != null && !view.PerformClick()) { view = view.Parent; }
+            Check(view != null, $"{text} takes no tap");
+        });
+
         public void LongTap(string id) => _looper.Run(() => Enabled(Find(id)).PerformLongClick());
 
         public void Type(string id, string text) => _looper.Run(() => Find<TextView>(id).Text = text);

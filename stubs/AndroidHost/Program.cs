@@ -11,7 +11,7 @@ for (var i = 0; i + 1 < args.Length; i++)
     if (args[i] == "--data") { data = args[i + 1]; }
 }
 
-const string Help = "commands: tap <id>, longtap <id>, type <id> <text>, key <chars>, menu <id>, drawer <id>, popup <id>, "
+const string Help = "commands: tap <id>, taptext <text>, longtap <id>, type <id> <text>, key <chars>, menu <id>, drawer <id>, popup <id>, "
     + "row <list id> <n or text>, swipe <list id> <n>, dialog <button>, back, screen, quit";
 
 using var driver = new Driver(data);
@@ -34,6 +34,7 @@ while ((line = Console.ReadLine()) != null)
         {
             case "": break;
             case "tap": driver.Tap(rest); break;
+            case "taptext": driver.TapText(rest); break;
             case "longtap": driver.LongTap(rest); break;
             case "type": driver.Type(words[0], last); break;
             case "key": driver.Key(rest); break;
