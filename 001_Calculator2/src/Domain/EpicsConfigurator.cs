@@ -65,8 +65,8 @@ namespace Calculator2.Domain
         {
             var productLicenceService = container.Get<IProductLicenceService>();
             var resourceLoader = container.Get<IResourceLoader>();
-            // The dispatcher is given to the upgrade-message epic so it can dispatch actions
-            // itself instead of only returning them.
+            // The dispatcher is given to the upgrade-message and keyboard epics so they can dispatch
+            // actions themselves instead of only returning them.
             var dispatcher = container.Get<IDispatcher>();
 
             return ReduxObservable.CombineChangeEpics(
@@ -74,7 +74,7 @@ namespace Calculator2.Domain
                 ExchangeRates.Epics.ShowLastUpdatedMessageOnSwitchingToTheCurrencyConverter(resourceLoader),
                 ExchangeRates.Epics.ShowCompletedMessageOnFulfilledStatus(resourceLoader),
                 Products.Epics.ShowUpgradeMessageOnNavigationEpic(dispatcher, resourceLoader),
-                KeyboardEpics.KeyEnteredEpic(),
+                KeyboardEpics.KeyEnteredEpic(dispatcher),
                 Error.Epics.ShowCalculationErrorMessage());
         }
     }

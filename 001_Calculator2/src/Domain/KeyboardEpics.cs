@@ -73,7 +73,7 @@ namespace Calculator2.Domain
             [Domain.Calculator.Calculator.Programmer] = ProgrammerCalculatorActionNamesByKey
         };
 
-        public static ChangeEpic<State> KeyEnteredEpic() =>
+        public static ChangeEpic<State> KeyEnteredEpic(IDispatcher dispatcher) =>
             new ChangeEpic<State>(
                 (actionsObservable, stateObservable) => actionsObservable
                                                         .OfType<EnterKeyAction>()
@@ -94,7 +94,11 @@ namespace Calculator2.Domain
                                                                 // The final false argument is passed the same way
                                                                 // for every keyboard press.
                                                                 return CalculatorActionsMapper.CalculatorAction(x.Calculator, actionName, false);
-                                                            }));
+                                                            })
+                                                        // Typed keys go through the dispatcher as tapped keys do, so the
+                                                        // action transformers (the product check first) see them.
+                                                        .Do(dispatcher.Dispatch)
+                                                        .IgnoreElements());
 
         private static bool DoesKeyMapToCalculatorAction(char key, Domain.Calculator.Calculator calculator, out string actionName)
         {
