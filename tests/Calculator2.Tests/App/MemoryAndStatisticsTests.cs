@@ -12,6 +12,7 @@ namespace Calculator2.Tests.App
         public void CommandBarFillsTheMemoryListWhichSortsRecallsSwipesAndClearsAndItsStatisticsRecall()
         {
             Driver.Drawer("NavigationItemScientific");
+            Assert.False(Driver.IsVisible("commandBar"));
             Driver.Tap("memoryButton");
             foreach (var (number, command) in new[] { ("5", "commandbar_memory_plus"), ("3", "commandbar_memory_minus"), ("10", "commandbar_memory_plus") })
             {
@@ -59,6 +60,7 @@ namespace Calculator2.Tests.App
                 Restart();
                 Driver.Drawer("NavigationItemFinancial");
             }
+            Assert.False(Driver.IsVisible("commandBar"));
             Driver.Tap(memory);
             Driver.Key("100");
             Driver.Menu("commandbar_memory_minus");
