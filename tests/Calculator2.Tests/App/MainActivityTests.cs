@@ -35,18 +35,6 @@ namespace Calculator2.Tests.App
         }
 
         [Fact]
-        public void KeysTypedOnALockedCalculatorAskForAnUpgrade()
-        {
-            Driver.Drawer("NavigationItemFinancial");
-            Driver.Dialog(ResourceTable.GetString("MessageViewClose"));
-
-            Driver.Key("7");
-
-            Assert.Contains(ResourceTable.GetString("MessageViewGetMoreFeatures"), Driver.Screen());
-            Assert.Equal("0.00", Driver.Text("display_textView"));
-        }
-
-        [Fact]
         public void BackReturnsToThePreviousCalculator()
         {
             Driver.Drawer("NavigationItemScientific");

@@ -39,11 +39,6 @@ namespace Calculator2.Domain.Products
                         return ProductIdsByPage[state.CurrentCalculator().ToPage()].CreateGetMoreFeatureMessage(
                             resourceLoader,
                             dispatcher);
-                    // A key typed on a locked calculator is blocked in the same way.
-                    case EnterKeyAction _ when !state.IsUserEntitledToCalculator(state.CurrentCalculator()):
-                        return ProductIdsByPage[state.CurrentCalculator().ToPage()].CreateGetMoreFeatureMessage(
-                            resourceLoader,
-                            dispatcher);
                     // Exchange rates are not updated without the currency entitlement.
                     case ExchangeRates.UpdateExchangeRatesAction _ when !state.IsUserEntitledToPage(Page.Currency):
                         return ProductId.Currency.CreateGetMoreFeatureMessage(resourceLoader, dispatcher);
