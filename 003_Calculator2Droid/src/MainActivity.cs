@@ -487,14 +487,15 @@ namespace Calculator2.Droid
         }
 
         /// <summary>
-        /// A typed character goes to the calculator on key down; keys without one keep their
-        /// default handling.
+        /// The focused view (such as a rate's text field) takes a key first; a typed character
+        /// that nothing takes goes to the calculator on key down.
         /// </summary>
         public override bool DispatchKeyEvent(KeyEvent e)
         {
-            if (e.Action != KeyEventActions.Down || e.UnicodeChar == 0)
+            var handled = base.DispatchKeyEvent(e);
+            if (handled || e.Action != KeyEventActions.Down || e.UnicodeChar == 0)
             {
-                return base.DispatchKeyEvent(e);
+                return handled;
             }
 
             _mainPageViewModel.OnKeyEnter((char) e.UnicodeChar);
