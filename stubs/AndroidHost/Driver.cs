@@ -58,11 +58,8 @@ namespace AndroidHost
 
         public string Title => _looper.Run(() => (Activity as AppCompatActivity)?.SupportActionBar?.Title);
 
-        public void Tap(string id) => _looper.Run(() => Enabled(Find(id)).PerformClick());
-
         /// <summary>Taps the n-th (from 0) shown view with that id, e.g. the button of a list's n-th row.</summary>
-        public void Tap(string id, int n) => _looper.Run(() => Enabled(FindAll<View>(Activity.ContentView)
-            .Where(v => v.Id == IdOf(id) && v.IsShown).ElementAtOrDefault(n) ?? throw new InvalidOperationException($"No view {id} number {n} is shown")).PerformClick());
+        public void Tap(string id, int n = 0) => _looper.Run(() => Enabled(Find(id, n)).PerformClick());
 
         /// <summary>Taps the first shown view with this text (a tab, a row without an id): the view or the nearest parent that takes clicks gets it, as under a finger.</summary>
         public void TapText(string text) => _looper.Run(() =>
@@ -204,14 +201,14 @@ namespace AndroidHost
             return id != 0 ? id : throw new ArgumentException($"No id named {name}");
         }
 
-        private View Find(string id) => Find<View>(id);
+        private View Find(string id, int n = 0) => Find<View>(id, n);
 
-        /// <summary>The first shown view with that id.</summary>
-        private T Find<T>(string id) where T : View
+        /// <summary>The n-th (from 0, the first by default) shown view with that id.</summary>
+        private T Find<T>(string id, int n = 0) where T : View
         {
             var number = IdOf(id);
-            var view = FindAll<View>(Activity.ContentView).FirstOrDefault(v => v.Id == number && v.IsShown)
-                ?? throw new InvalidOperationException($"No view {id} is shown");
+            var view = FindAll<View>(Activity.ContentView).Where(v => v.Id == number && v.IsShown).ElementAtOrDefault(n)
+                ?? throw new InvalidOperationException($"No view {id}{(n > 0 ? $" number {n}" : string.Empty)} is shown");
             return view as T ?? throw new InvalidOperationException($"{id} is a {view.GetType().Name}, not a {typeof(T).Name}");
         }
 

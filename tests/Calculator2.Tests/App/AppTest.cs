@@ -30,7 +30,7 @@ namespace Calculator2.Tests.App
             Driver = new Driver(_data);
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Driver.Dispose();
             CrossInAppBilling.TestClearPurchases();

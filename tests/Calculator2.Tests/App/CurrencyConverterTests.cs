@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Calculator2.Tests.App
 {
-    public sealed class CurrencyConverterTests : AppTest, IDisposable
+    public sealed class CurrencyConverterTests : AppTest
     {
         // The app's rates URL is a setting on this port, so the tests that need the port free or
         // serving hold a lock file that other test runs on this machine wait for.
@@ -118,7 +118,7 @@ namespace Calculator2.Tests.App
             Assert.Equal(string.Format(ResourceTable.GetString("ProgressIndicatorLastUpdatedDaysAgo"), days), Driver.Text("progressIndicatorMessageTextView"));
         }
 
-        public new void Dispose()
+        public override void Dispose()
         {
             base.Dispose();
             _portLock.Dispose();
