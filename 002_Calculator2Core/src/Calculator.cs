@@ -113,8 +113,9 @@ namespace Calculator2.Core
                     bool replacedWithDefault;
                     var numberConstructor = NumberConstructor.Backspace(InitialValue, out replacedWithDefault)(dependencies);
                     // A backspace that leaves the text unchanged (for example an unparsable
-                    // result) returns this instance untouched.
-                    if (NumberConstructor.Number == numberConstructor.Number)
+                    // result) returns this instance untouched, unless the text was replaced by the
+                    // initial value ('1' on a start value of 1), which must still reset below.
+                    if (!replacedWithDefault && NumberConstructor.Number == numberConstructor.Number)
                     {
                         return this;
                     }

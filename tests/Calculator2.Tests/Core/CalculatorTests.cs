@@ -39,6 +39,15 @@ namespace Calculator2.Tests.Core
             Assert.Equal(expected, Display(precedence, keys));
 
         [Fact]
+        public void BackspaceToTheStartValueStartsANewNumber()
+        {
+            var d = DecimalConfiguration.Dependencies(true, Basic);
+            var calculator = Calculator<decimal>.ACalculator(1m, NumberBase.Decimal)(d);
+
+            Assert.Equal(7m, calculator.CalculatorKey(NumberKey.One)(d).Backspace()(d).CalculatorKey(NumberKey.Seven)(d).Value);
+        }
+
+        [Fact]
         public void ReplacedNumberAppendsOnlyWhenAsked()
         {
             var d = DecimalConfiguration.Dependencies(true, Basic);
