@@ -34,8 +34,7 @@ namespace Calculator2.Droid.Views.SettingsPage
             [Resource.Id.numberFormatAutomaticButton] = NumberFormat.Automatic,
             [Resource.Id.numberFormatFixedPointButton] = NumberFormat.FixedPoint,
             [Resource.Id.numberFormatScientificButton] = NumberFormat.Scientific,
-            [Resource.Id.numberFormatEngineeringButton] = NumberFormat.Engineering,
-            [Resource.Id.numberFormatFractionButton] = NumberFormat.Fraction
+            [Resource.Id.numberFormatEngineeringButton] = NumberFormat.Engineering
         };
 
         private Button _closeButton;
