@@ -488,17 +488,19 @@ namespace Calculator2.Droid
 
         /// <summary>
         /// The focused view (such as a rate's text field) takes a key first; a typed character
-        /// that nothing takes goes to the calculator on key down.
+        /// that nothing takes goes to the calculator on key down. Backspace and Escape type no
+        /// character, so they go as the arrows that stand for Backspace and Clear.
         /// </summary>
         public override bool DispatchKeyEvent(KeyEvent e)
         {
             var handled = base.DispatchKeyEvent(e);
-            if (handled || e.Action != KeyEventActions.Down || e.UnicodeChar == 0)
+            var key = e.KeyCode == Keycode.Del ? '←' : e.KeyCode == Keycode.Escape ? '→' : (char) e.UnicodeChar;
+            if (handled || e.Action != KeyEventActions.Down || key == 0)
             {
                 return handled;
             }
 
-            _mainPageViewModel.OnKeyEnter((char) e.UnicodeChar);
+            _mainPageViewModel.OnKeyEnter(key);
             return true;
         }
 

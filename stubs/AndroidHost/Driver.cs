@@ -83,6 +83,13 @@ namespace AndroidHost
             }
         });
 
+        /// <summary>Presses a key that types no character, e.g. Del or Escape: down, then up.</summary>
+        public void Press(Keycode code) => _looper.Run(() =>
+        {
+            Activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, code));
+            Activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Up, code));
+        });
+
         public void Menu(string id) => _looper.Run(() =>
         {
             var item = Activity.OptionsMenu.FindItem(IdOf(id));
@@ -140,7 +147,16 @@ namespace AndroidHost
             Check(dialog.Press(buttonText), $"The dialog has no button {buttonText}");
         });
 
-        public void Back() => _looper.Run(() => Activity.OnBackPressed());
+        /// <summary>A shown dialog takes back first, as on a device, and is cancelled.</summary>
+        public void Back() => _looper.Run(() =>
+        {
+            if (Device.OpenDialogs.LastOrDefault() is { } dialog)
+            {
+                dialog.Cancel();
+                return;
+            }
+            Activity.OnBackPressed();
+        });
 
         /// <summary>Runs any other action on the UI thread and settles after it.</summary>
         public void Run(Action action) => _looper.Run(action);
@@ -178,7 +194,8 @@ namespace AndroidHost
             foreach (var dialog in Device.OpenDialogs.OfType<AlertDialog>())
             {
                 screen.AppendLine($"dialog: {dialog.Title} | {dialog.Message} | buttons: {dialog.PositiveButtonText}"
-                    + (dialog.NegativeButtonText == null ? string.Empty : $", {dialog.NegativeButtonText}"));
+                    + (dialog.NegativeButtonText == null ? string.Empty : $", {dialog.NegativeButtonText}")
+                    + (dialog.Items.Length == 0 ? string.Empty : $" | items: {string.Join(", ", dialog.Items)}"));
             }
             return screen.ToString();
         });

@@ -11,8 +11,8 @@ for (var i = 0; i + 1 < args.Length; i++)
     if (args[i] == "--data") { data = args[i + 1]; }
 }
 
-const string Help = "commands: tap <id> [n], taptext <text>, longtap <id>, type <id> <text>, key <chars>, menu <id>, drawer <id>, popup <id>, "
-    + "row <list id> <n or text>, swipe <list id> <n>, dialog <button>, back, screen, quit";
+const string Help = "commands: tap <id> [n], taptext <text>, longtap <id>, type <id> <text>, key <chars>, press <Keycode>, menu <id>, drawer <id>, popup <id>, "
+    + "row <list id> <n or text>, swipe <list id> <n>, dialog <button or item>, back, screen, quit";
 
 using var driver = new Driver(data);
 Console.WriteLine($"data folder: {data}");
@@ -38,6 +38,7 @@ while ((line = Console.ReadLine()) != null)
             case "longtap": driver.LongTap(rest); break;
             case "type": driver.Type(words[0], last); break;
             case "key": driver.Key(rest); break;
+            case "press": driver.Press(Enum.Parse<Android.Views.Keycode>(rest)); break;
             case "menu": driver.Menu(rest); break;
             case "drawer": driver.Drawer(rest); break;
             case "popup": driver.Popup(rest); break;

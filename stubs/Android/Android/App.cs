@@ -66,11 +66,21 @@ namespace Android.App
             }
         }
 
+        public event EventHandler DismissEvent;
+
         public virtual void Dismiss()
         {
+            if (!IsShowing)
+            {
+                return;
+            }
             IsShowing = false;
             Device.OpenDialogs.Remove(this);
+            DismissEvent?.Invoke(this, EventArgs.Empty);
         }
+
+        /// <summary>What back does to a shown dialog: it is dismissed.</summary>
+        public virtual void Cancel() => Dismiss();
     }
 
     public class Activity : ContextThemeWrapper

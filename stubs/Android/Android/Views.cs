@@ -370,6 +370,13 @@ namespace Android.Views
         Multiple = 2
     }
 
+    /// <summary>Android's values for the keys that type no character.</summary>
+    public enum Keycode
+    {
+        Del = 67,
+        Escape = 111
+    }
+
     public class KeyEvent : Java.Lang.Object
     {
         /// <summary>Stand-in only: a key event for a typed character.</summary>
@@ -379,7 +386,15 @@ namespace Android.Views
             UnicodeChar = c;
         }
 
+        /// <summary>A key that types no character, so UnicodeChar is 0.</summary>
+        public KeyEvent(KeyEventActions action, Keycode code)
+        {
+            Action = action;
+            KeyCode = code;
+        }
+
         public KeyEventActions Action { get; }
+        public Keycode KeyCode { get; }
         public int UnicodeChar { get; }
     }
 }

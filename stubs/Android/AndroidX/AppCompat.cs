@@ -79,13 +79,13 @@ namespace AndroidX.AppCompat.App
         }
     }
 
-    /// <summary>While shown it is listed in Device.OpenDialogs; pressing a button runs its handler, then dismisses.</summary>
+    /// <summary>While shown it is listed in Device.OpenDialogs; pressing a button or an item runs its handler, then dismisses.</summary>
     public class AlertDialog : Dialog
     {
         public const int ButtonPositive = -1;
         public const int ButtonNegative = -2;
 
-        private EventHandler<DialogClickEventArgs> _positiveHandler, _negativeHandler;
+        private EventHandler<DialogClickEventArgs> _positiveHandler, _negativeHandler, _itemsHandler;
 
         protected AlertDialog(Context context) : base(context)
         {
@@ -95,15 +95,21 @@ namespace AndroidX.AppCompat.App
         public string Message { get; private set; }
         public string PositiveButtonText { get; private set; }
         public string NegativeButtonText { get; private set; }
+        public string[] Items { get; private set; } = Array.Empty<string>();
 
-        /// <summary>Stand-in only: presses the button with this text; false when there is none.</summary>
+        /// <summary>Stand-in only: presses the button or the first item with this text; false when there is none.</summary>
         public bool Press(string buttonText)
         {
             if (buttonText != null && buttonText == PositiveButtonText)
             {
                 return PressPositive();
             }
-            return buttonText != null && buttonText == NegativeButtonText && PressNegative();
+            if (buttonText != null && buttonText == NegativeButtonText)
+            {
+                return PressNegative();
+            }
+            var item = Array.IndexOf(Items, buttonText);
+            return item >= 0 && PressButton(buttonText, _itemsHandler, item);
         }
 
         /// <summary>Stand-in only.</summary>
@@ -130,7 +136,8 @@ namespace AndroidX.AppCompat.App
         {
             private readonly Context _context;
             private string _title, _message, _positiveText, _negativeText;
-            private EventHandler<DialogClickEventArgs> _positiveHandler, _negativeHandler;
+            private string[] _items;
+            private EventHandler<DialogClickEventArgs> _positiveHandler, _negativeHandler, _itemsHandler;
 
             public Builder(Context context)
             {
@@ -146,6 +153,14 @@ namespace AndroidX.AppCompat.App
             public virtual Builder SetMessage(string message)
             {
                 _message = message;
+                return this;
+            }
+
+            /// <summary>A list of items; tapping one runs the handler with its index, then dismisses.</summary>
+            public virtual Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler)
+            {
+                _items = items;
+                _itemsHandler = handler;
                 return this;
             }
 
@@ -169,8 +184,10 @@ namespace AndroidX.AppCompat.App
                 Message = _message,
                 PositiveButtonText = _positiveText,
                 NegativeButtonText = _negativeText,
+                Items = _items ?? Array.Empty<string>(),
                 _positiveHandler = _positiveHandler,
-                _negativeHandler = _negativeHandler
+                _negativeHandler = _negativeHandler,
+                _itemsHandler = _itemsHandler
             };
 
             public virtual AlertDialog Show()

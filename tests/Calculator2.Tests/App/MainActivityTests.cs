@@ -1,4 +1,5 @@
 using Android.Runtime;
+using Android.Views;
 using Xunit;
 
 namespace Calculator2.Tests.App
@@ -69,6 +70,26 @@ namespace Calculator2.Tests.App
             Driver.Key("7+5=");
 
             Assert.Equal("12", Driver.Text("displayTextView"));
+        }
+
+        [Fact]
+        public void AnUnmappedKeyShowsTheShortcutsHelpAndBackspaceAndEscapeKeysReachTheCalculator()
+        {
+            Driver.Key("9x");
+            Driver.Dialog("Negate");
+            Driver.Key("+1=");
+
+            Assert.Equal("-8", Driver.Text("displayTextView"));
+
+            Driver.Key("45");
+            Driver.Press(Keycode.Del);
+            Driver.Key("7");
+
+            Assert.Equal("47", Driver.Text("displayTextView"));
+
+            Driver.Press(Keycode.Escape);
+
+            Assert.Equal("0", Driver.Text("displayTextView"));
         }
     }
 }

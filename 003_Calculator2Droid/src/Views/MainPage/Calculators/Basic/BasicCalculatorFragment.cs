@@ -9,6 +9,7 @@ using Calculator2.Core;
 using Calculator2.Domain.Calculator;
 using Calculator2.Domain.CalculatorPage;
 using Calculator2.Droid.Views.MainPage.Calculators.Memory;
+using Calculator2.Droid.Views.MainPage.Calculators.Shortcuts;
 using Calculator2.Views.MainPage.Calculators.Basic;
 using Calculator2.Views.MainPage.Calculators.Memory;
 
@@ -102,6 +103,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Basic
 
             _subscriptions = new CompositeDisposable
             {
+                ShortcutsDialog.BindTo(Context, viewModel.ShortcutsViewModel),
                 vm.SelectDistinct(v => v.Expression).Subscribe(expression => { _expressionTextView.Text = expression; }),
                 vm.SelectDistinct(v => v.EqualsButtonContent).Subscribe(content => { _equalsButton.Text = content; }),
                 vm.SelectDistinct(v => v.VisibleContent).Subscribe(content =>

@@ -12,6 +12,7 @@ using Calculator2.Domain.CalculatorPage;
 using Calculator2.Droid.Views.MainPage.Calculators.Currency.Favourites;
 using Calculator2.Droid.Views.MainPage.Calculators.Currency.GroupedCurrencies;
 using Calculator2.Droid.Views.MainPage.Calculators.Memory;
+using Calculator2.Droid.Views.MainPage.Calculators.Shortcuts;
 using Calculator2.Droid.Widgets;
 using Calculator2.Views.MainPage.Calculators.Currency;
 using Calculator2.Views.MainPage.Calculators.Currency.Favourites;
@@ -134,6 +135,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Currency
             // OnDestroyView can then cut them all off before the views they write to are disposed.
             _subscriptions = new CompositeDisposable
             {
+                ShortcutsDialog.BindTo(Context, viewModel.ShortcutsViewModel),
                 currencyCalculatorObservable
                     .SelectDistinct(vm => vm.Expression)
                     .Subscribe(expression => { _expressionTextView.Text = expression; }),

@@ -8,6 +8,7 @@ using Calculator2.Domain.CalculatorPage;
 using Calculator2.Droid.Views.MainPage.Calculators.Financial.Functions;
 using Calculator2.Droid.Views.MainPage.Calculators.Financial.Rates;
 using Calculator2.Droid.Views.MainPage.Calculators.Memory;
+using Calculator2.Droid.Views.MainPage.Calculators.Shortcuts;
 using Calculator2.Views.MainPage.Calculators.Financial;
 using Calculator2.Views.MainPage.Calculators.Financial.Rates;
 using Calculator2.Views.MainPage.Calculators.Functions;
@@ -141,6 +142,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Financial
 
             _subscriptions = new CompositeDisposable
             {
+                ShortcutsDialog.BindTo(Context, viewModel.ShortcutsViewModel),
                 observer.SelectDistinct(vm => vm.Expression).Subscribe(expression =>
                     {
                         _expressionTextView.Text = expression;

@@ -12,6 +12,7 @@ using Calculator2.Droid.Views.MainPage.Calculators.Memory;
 using Calculator2.Droid.Views.MainPage.Calculators.Programmer.Ascii;
 using Calculator2.Droid.Views.MainPage.Calculators.Programmer.Bits;
 using Calculator2.Droid.Views.MainPage.Calculators.Programmer.Functions;
+using Calculator2.Droid.Views.MainPage.Calculators.Shortcuts;
 using Calculator2.Views.MainPage.Calculators;
 using Calculator2.Views.MainPage.Calculators.Memory;
 using Calculator2.Views.MainPage.Calculators.Programmer;
@@ -173,6 +174,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Programmer
             // outlive the view.
             _subscriptions = new CompositeDisposable
             {
+                ShortcutsDialog.BindTo(Context, viewModel.ShortcutsViewModel),
                 viewModelProperties
                     .SelectDistinct(vm => vm.Expression)
                     .Subscribe(expression => _expressionTextView.Text = expression),

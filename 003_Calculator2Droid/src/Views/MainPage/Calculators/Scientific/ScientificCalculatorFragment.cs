@@ -10,6 +10,7 @@ using Calculator2.Common;
 using Calculator2.Droid.Views.MainPage.Calculators.Constants;
 using Calculator2.Droid.Views.MainPage.Calculators.Memory;
 using Calculator2.Droid.Views.MainPage.Calculators.Scientific.Functions;
+using Calculator2.Droid.Views.MainPage.Calculators.Shortcuts;
 using Calculator2.Domain.CalculatorPage;
 using Calculator2.Domain.Calculator;
 using Calculator2.Core;
@@ -148,6 +149,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Scientific
             // detach all of them with one Dispose call. A subscription added outside this set
             // would keep running after the view is destroyed.
             _subscriptions = new CompositeDisposable {
+                ShortcutsDialog.BindTo(Context, viewModel.ShortcutsViewModel),
                 vm.SelectDistinct(v => v.Expression).Subscribe(expression =>
                 {
                     _expressionTextView.Text = expression;

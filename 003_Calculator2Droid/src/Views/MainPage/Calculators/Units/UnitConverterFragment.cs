@@ -12,6 +12,7 @@ using Calculator2.Core;
 using Calculator2.Domain.Calculator;
 using Calculator2.Domain.CalculatorPage;
 using Calculator2.Droid.Views.MainPage.Calculators.Memory;
+using Calculator2.Droid.Views.MainPage.Calculators.Shortcuts;
 using Calculator2.Droid.Views.MainPage.Calculators.Units.Favourites;
 using Calculator2.Droid.Views.MainPage.Calculators.Units.GroupedUnits;
 using Calculator2.Views.MainPage.Calculators;
@@ -144,6 +145,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units
             // Every subscription is collected here, so OnDestroyView can drop them with one
             // Dispose call.
             _subscriptions = new CompositeDisposable(
+                ShortcutsDialog.BindTo(Context, viewModel.ShortcutsViewModel),
                 viewModelPropertyChanged
                     .SelectDistinct(vm => vm.Expression)
                     .Subscribe(expression => _expressionTextView.Text = expression),
