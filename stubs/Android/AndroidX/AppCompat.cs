@@ -95,7 +95,7 @@ namespace AndroidX.AppCompat.App
         public string Message { get; private set; }
         public string PositiveButtonText { get; private set; }
         public string NegativeButtonText { get; private set; }
-        public string[] Items { get; private set; } = Array.Empty<string>();
+        public string[] Items { get; private set; }
 
         /// <summary>Stand-in only: presses the button or the first item with this text; false when there is none.</summary>
         public bool Press(string buttonText)
@@ -136,7 +136,7 @@ namespace AndroidX.AppCompat.App
         {
             private readonly Context _context;
             private string _title, _message, _positiveText, _negativeText;
-            private string[] _items;
+            private string[] _items = Array.Empty<string>();
             private EventHandler<DialogClickEventArgs> _positiveHandler, _negativeHandler, _itemsHandler;
 
             public Builder(Context context)
@@ -184,7 +184,7 @@ namespace AndroidX.AppCompat.App
                 Message = _message,
                 PositiveButtonText = _positiveText,
                 NegativeButtonText = _negativeText,
-                Items = _items ?? Array.Empty<string>(),
+                Items = _items,
                 _positiveHandler = _positiveHandler,
                 _negativeHandler = _negativeHandler,
                 _itemsHandler = _itemsHandler
