@@ -122,8 +122,8 @@ namespace Calculator2.Core
 
                     var calculation = Calculation.ChangeResult(numberConstructor.Value, dependencies.Format(numberConstructor.Value));
                     // Deleting the last remaining digit resets to the initial value and drops the
-                    // click type back to Default.
-                    var lastClick = replacedWithDefault ? ClickType.Default : ClickType.SubsequentDisplayClear;
+                    // click type back to Default; otherwise digit entry goes on.
+                    var lastClick = replacedWithDefault ? ClickType.Default : ClickType.DisplayAppender;
                     return new Calculator<T>(InitialValue, calculation, numberConstructor, lastClick);
                 });
 

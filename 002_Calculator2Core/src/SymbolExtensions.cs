@@ -10,7 +10,7 @@ namespace Calculator2.Core
 		/// </summary>
 		public static string WrapInParenthesesExceptPositiveFixedPointNumber(this string symbol)
 		{
-			var isMatchingParentheses = new Regex(@"^\(.*\)$");
+			var isMatchingParentheses = new Regex(@"^\((?>[^()]+|\((?<open>)|\)(?<-open>))*(?(open)(?!))\)$");
 			var isMatchingBracesOpenClose = new Regex(@"^\{.*\}$");
 			var isMatchingPipes = new Regex(@"^\|.*\|$");
 			var isMatchingCeilingOpenClose = new Regex(@"^\u2308.*\u2309$");

@@ -46,15 +46,15 @@ namespace Calculator2.Core.Long
 
         public static long Factorial(long argument)
         {
-            // Values from 21 upward already overflow long, so the 170 bound alone does not prevent
-            // wrapped results.
+            // Values from 21 upward overflow long; the product is checked, so they throw
+            // OverflowException rather than wrap.
             if (argument < 0 || argument >= 170)
             {
                 throw new ArgumentOutOfRangeException();
             }
 
             // Recursion depth grows with the argument.
-            return argument > 1 ? argument * Factorial(argument - 1) : 1L;
+            return argument > 1 ? checked(argument * Factorial(argument - 1)) : 1L;
         }
 
         public static long Absolute(long argument) => Math.Abs(argument);

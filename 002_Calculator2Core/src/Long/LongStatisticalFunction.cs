@@ -20,7 +20,7 @@ namespace Calculator2.Core.Long
             }
 
             // Squares and the sum are unchecked, so large values wrap.
-            return array.Select(x => x * x).Sum();
+            return array.Aggregate(0L, (sum, x) => unchecked(sum + x * x));
         }
 
         public static long? ArithmeticMean(this IEnumerable<long> values)
@@ -81,8 +81,7 @@ namespace Calculator2.Core.Long
                 return null;
             }
 
-            // The sum is divided as integers before the square root, so the fraction is lost.
-            return Convert.ToInt64(Math.Sqrt(sum.Value / array.Length));
+            return Convert.ToInt64(Math.Sqrt((double) sum.Value / array.Length));
         }
 
         public static long? Variance(this IEnumerable<long> values)

@@ -32,6 +32,7 @@ namespace Calculator2.Tests.Core
         [InlineData(true, "5 Negate", "-5")]
         [InlineData(true, "123 < 4", "124")]
         [InlineData(true, "12 < < 5", "5")]
+        [InlineData(true, "1.05 <", "1.0")]
         [InlineData(true, "5 + 3 C", "0")]
         [InlineData(true, "5 + 3 CE 2 =", "7")]
         [InlineData(true, "Logarithm10 1000 =", "3")]
@@ -84,8 +85,10 @@ namespace Calculator2.Tests.Core
         public void DoubleErrors(string keys, Type exception) =>
             Assert.Throws(exception, () => Keys.Press(DoubleConfiguration.Dependencies(true, Basic), keys));
 
-        [Fact]
-        public void LongDivideByZero() =>
-            Assert.Throws<DivideByZeroException>(() => Keys.Press(LongConfiguration.Dependencies(true, Basic), "1 / 0 ="));
+        [Theory]
+        [InlineData("1 / 0 =", typeof(DivideByZeroException))]
+        [InlineData("25 Factorial", typeof(OverflowException))]
+        public void LongErrors(string keys, Type exception) =>
+            Assert.Throws(exception, () => Keys.Press(LongConfiguration.Dependencies(true, Basic), keys));
     }
 }
