@@ -43,20 +43,24 @@ namespace Calculator2.Common
                 else if (observableCollection.Count == collection.Count - 1)
                 {
                     // Takes the first source item missing from the target, found by Equals. With
-                    // duplicates this step may do nothing useful, and the check below then falls
-                    // back to a rebuild.
-                    var item  = collection.First(candidate => !observableCollection.Contains(candidate));
+                    // duplicates there may be none, or the insert may do nothing useful, and the
+                    // check below then falls back to a rebuild.
+                    var item  = collection.FirstOrDefault(candidate => !observableCollection.Contains(candidate));
                     var index = collection.IndexOf(item);
 
                     // For example, target [a, c] and source [a, b, c] finds b at index 1 and
                     // inserts it there.
-                    observableCollection.Insert(index, item);
+                    if (index >= 0)
+                    {
+                        observableCollection.Insert(index, item);
+                    }
                 }
                 else if (observableCollection.Count == collection.Count + 1)
                 {
                     // Removes the first target item missing from the source, so a move or reorder
-                    // alongside the removal still ends in a rebuild.
-                    var item = observableCollection.First(candidate => !collection.Contains(candidate));
+                    // alongside the removal still ends in a rebuild; with duplicates there may be
+                    // none, and the rebuild below follows.
+                    var item = observableCollection.FirstOrDefault(candidate => !collection.Contains(candidate));
 
                     observableCollection.Remove(item);
                 }

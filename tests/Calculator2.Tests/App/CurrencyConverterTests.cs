@@ -33,6 +33,10 @@ namespace Calculator2.Tests.App
             Driver.Tap("switchConversionButton");
 
             Assert.Equal(("¥78", "£0.41"), (Driver.Text("displayTextView"), Driver.Text("convertedDisplayTextView")));
+
+            Driver.Tap("convertToButton");
+            Driver.Row("currenciesListView", "ISK");
+            Assert.Equal("72,02 kr.", Driver.Text("convertedDisplayTextView"));
         }
 
         [Fact]

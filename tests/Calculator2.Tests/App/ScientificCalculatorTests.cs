@@ -40,6 +40,13 @@ namespace Calculator2.Tests.App
             Assert.Equal("9.80665", Driver.Text("displayTextView"));
             Assert.Equal("g", Driver.Text("expressionTextView"));
             Assert.False(Driver.IsVisible("constantsView"));
+
+            foreach (var (constant, value) in new[] { ("Bernstein Constant", "0.28016949902387"), ("MRB Constant", "0.18785964246207") })
+            {
+                Driver.Tap("constantsButton");
+                Driver.Row("constantsView", constant);
+                Assert.Equal(value, Driver.Text("displayTextView"));
+            }
         }
 
         [Fact]

@@ -36,6 +36,14 @@ namespace Calculator2.Tests.App
 
             Assert.False(Driver.IsVisible("settingsView"));
             Assert.Equal("3E+003", Driver.Text("displayTextView"));
+
+            // A value kept in memory is shown again in the format chosen after it.
+            Driver.Tap("memoryButton");
+            Driver.Menu("commandbar_memory_plus");
+            Driver.Drawer("NavigationItemSettings");
+            Driver.Tap("numberFormatFixedPointButton");
+            Driver.Back();
+            Assert.Contains("- TextView 2997\n", Driver.Screen());
         }
 
         [Fact]

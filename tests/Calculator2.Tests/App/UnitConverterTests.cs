@@ -36,6 +36,12 @@ namespace Calculator2.Tests.App
             Driver.Key("100");
 
             Assert.Equal("212 °F", Driver.Text("converted_display_text_view"));
+
+            Choose("convert_from_button", "Gallon per Second (UK)");
+            Choose("convert_to_button", "Litre per Second");
+            Assert.Equal("454.609 L·s⁻¹", Driver.Text("converted_display_text_view"));
+            Choose("convert_from_button", "Gallon per Minute (UK)");
+            Assert.Equal("7.5768166666667 L·s⁻¹", Driver.Text("converted_display_text_view"));
         }
 
         [Fact]

@@ -63,7 +63,7 @@ namespace Calculator2.Tests.Shared
         private static readonly Type[] Services =
         {
             typeof(IPreferenceStore), typeof(IProductLicenceCache), typeof(IProductLicenceService), typeof(IProductDataService),
-            typeof(IResourceLoader), typeof(IClipboard), typeof(IExchangeRatesResource), typeof(IEventTracker), typeof(IUriLauncher),
+            typeof(IResourceLoader), typeof(IConfiguration), typeof(IClipboard), typeof(IExchangeRatesResource), typeof(IEventTracker), typeof(IUriLauncher),
             typeof(IProgressIndicatorView), typeof(IMessageView), typeof(INavigator), typeof(ILiveTilesService),
             typeof(ICalculatorLiveTilesUpdater), typeof(ICurrencyLiveTileUpdater), typeof(IUnitsLiveTileUpdater),
             typeof(IDataStore<IEnumerable<SerializeableFavouriteCurrencyConversion>>), typeof(IDataStore<IEnumerable<SerializeableFavouriteUnitConversion>>),

@@ -1,7 +1,16 @@
+using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reactive.Subjects;
+using System.Threading.Tasks;
+using Calculator2.Common;
 using Calculator2.Domain.CalculatorPage;
+using Calculator2.Domain.ExchangeRates;
 using Calculator2.Domain.Navigation;
 using Calculator2.Domain.Products;
+using Calculator2.Infrastructure;
+using Calculator2.Views.MainPage;
 using Calculator2.Views.MainPage.Calculators;
 using Calculator2.Views.MainPage.Calculators.Basic;
 using Calculator2.Views.MainPage.Calculators.Currency;
@@ -11,6 +20,7 @@ using Calculator2.Views.MainPage.Calculators.Scientific;
 using Calculator2.Views.MainPage.Calculators.Units;
 using Calculator2.Views.Messaging;
 using Calculator2.Views.Navigation;
+using Flux;
 using Xunit;
 
 namespace Calculator2.Tests.Shared
@@ -127,6 +137,43 @@ namespace Calculator2.Tests.Shared
             ascii.TextChanged("ABCDEFGHI");
             Assert.Equal(2, notified);
             Assert.Equal("18537", viewModel.DisplayViewModel.DisplayText);
+        }
+
+        [Theory]
+        [InlineData("ab", "aba")]
+        [InlineData("aba", "ab")]
+        public void ListsFollowTheirSourceWhenTheOneItemMoreOrLessIsADuplicate(string target, string source)
+        {
+            var collection = new ObservableCollection<char>(target);
+            collection.UpdateFrom(source.ToCharArray());
+            Assert.Equal(source, new string(collection.ToArray()));
+        }
+
+        [Fact]
+        public void UpdateRatesCanBeTappedBeforeTheRatesStatusFirstChanges()
+        {
+            using var app = new App("Currency");
+            Assert.True(app.Page<MainPageOrchestrator>().ViewModel.TitleBarViewModel.UpdateRatesCommand.CanExecute(null));
+        }
+
+        [Fact]
+        public void FetchedRatesAreStillSavedAfterASaveFails()
+        {
+            var actions = new Subject<IReduxAction>();
+            var dataStore = new FailingFirstSave();
+            using (Calculator2.Domain.ExchangeRates.Subscriptions.SaveExchangeRates(dataStore)(actions))
+            {
+                actions.OnNext(new UpdateExchangeRatesFulfilledAction(TimestampedExchangeRates.Default()));
+                actions.OnNext(new UpdateExchangeRatesFulfilledAction(TimestampedExchangeRates.Default()));
+            }
+            Assert.Equal(2, dataStore.Saves);
+        }
+
+        private sealed class FailingFirstSave : IDataStore<TimestampedExchangeRates>
+        {
+            public int Saves;
+            public Task<TimestampedExchangeRates> LoadAsync() => Task.FromResult<TimestampedExchangeRates>(null);
+            public Task SaveAsync(TimestampedExchangeRates content) => ++Saves == 1 ? Task.FromException(new IOException()) : Task.CompletedTask;
         }
     }
 }

@@ -338,7 +338,7 @@ namespace Calculator2.Domain.Constants
                 2.295587149392638,
                 "P₂"),
 
-            new Constant(ConstantIdentifier.BackhousesConstant,
+            new Constant(ConstantIdentifier.BernsteinsConstant,
                 ConstantGroupIdentifier.MathematicalAnalysis,
                 0.28016949902386913303,
                 "β"),
@@ -422,7 +422,7 @@ namespace Calculator2.Domain.Constants
                 "θ"),
             new Constant(ConstantIdentifier.MrbConstant,
                 ConstantGroupIdentifier.NumberTheory,
-                1.6066951524152917,
+                0.18785964246206712,
                 "M"),
             new Constant(ConstantIdentifier.NivensConstant,
                 ConstantGroupIdentifier.NumberTheory,

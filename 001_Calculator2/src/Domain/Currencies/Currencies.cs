@@ -182,7 +182,7 @@ namespace Calculator2.Domain.Currencies
 			new Currency(CurrencyCode.INR, CreateNumberFormat(@"₹", 2, ".", ",", 12, 2, new[]{3, 2})),
 			new Currency(CurrencyCode.IQD, CreateNumberFormat("\u200Eد.ع.\u200F\u200E", 2, ".", ",", 3, 2)),
 			new Currency(CurrencyCode.IRR, CreateNumberFormat("\u200Eريال\u200E", 2, "/", ",", 3, 0)),
-			new Currency(CurrencyCode.ISK, CreateNumberFormat("£", 2, ".", ",", 1, 0)),
+			new Currency(CurrencyCode.ISK, CreateNumberFormat("kr.", 0, ",", ".", 8, 3)),
 			new Currency(CurrencyCode.JEP, CreateNumberFormat(@"£", 2, ".", ",", 1, 0)),
 			new Currency(CurrencyCode.JMD, CreateNumberFormat(@"$", 2, ".", ",", 1, 0)),
 			new Currency(CurrencyCode.JOD, CreateNumberFormat("\u200Eد.ا.\u200F\u200E", 3, ".", ",", 3, 2)),

@@ -11,13 +11,13 @@ namespace Calculator2.Domain.ExchangeRates
     {
         /// <summary>
         /// Every fulfilled update is written to the store. SelectMany lets several saves run at the
-        /// same time. A failed save ends the stream because no error handler is given.
+        /// same time. A failed save is dropped, so later updates are still saved.
         /// </summary>
         public static Func<IObservable<IReduxAction>, IDisposable> SaveExchangeRates(
             IDataStore<TimestampedExchangeRates> exchangeRatesDataStore) =>
             actionsObservable => actionsObservable
                 .OfType<UpdateExchangeRatesFulfilledAction>()
-                .SelectMany(action => exchangeRatesDataStore.SaveAsync(action.TimestampedExchangeRates).ToObservable())
+                .SelectMany(action => exchangeRatesDataStore.SaveAsync(action.TimestampedExchangeRates).ToObservable().Catch(Observable.Empty<Unit>()))
                 .Subscribe();
     }
 }

@@ -32,7 +32,7 @@ namespace Calculator2.Views.MainPage.TitleBar
                     .SubscribeForUI(value => viewModel.IsCommandBarVisible = value),
                 store.ObserveState(m => m.MainPageModel.PageMode)
                     .SubscribeForUI(pageMode => viewModel.IsHistoryButtonVisible = pageMode == PageMode.Compact),
-                store.ObserveStateChanges(state => state.ExchangeRates.Status).SubscribeForUI(status => viewModel.IsUpdateRatesEnabled = status != AsyncTaskStatus.Pending),
+                store.ObserveState(state => state.ExchangeRates.Status).SubscribeForUI(status => viewModel.IsUpdateRatesEnabled = status != AsyncTaskStatus.Pending),
                 store.ObserveState(state => state.Preferences.AngleMode).SubscribeForUI(angleMode => viewModel.AngleMode = angleMode));
         }
 

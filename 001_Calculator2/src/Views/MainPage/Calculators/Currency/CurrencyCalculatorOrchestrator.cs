@@ -15,7 +15,7 @@ namespace Calculator2.Views.MainPage.Calculators.Currency
     /// Builds the currency calculator view model and wires it to the store; Dispose releases every
     /// subscription.
     /// </summary>
-    public class CurrencyCalculatorOrchestrator : IPageOrchestrator<CurrencyCalculatorViewModel>
+    public class CurrencyCalculatorOrchestrator : IPageOrchestrator<CurrencyCalculatorViewModel>, System.IDisposable
     {
         private readonly CompositeDisposable _subscriptions;
 

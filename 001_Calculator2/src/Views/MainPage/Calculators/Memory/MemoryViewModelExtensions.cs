@@ -54,20 +54,20 @@ namespace Calculator2.Views.MainPage.Calculators.Memory
                     var memoryItemViewModels = state.Memory
                         .Select( item =>
                         {
-                            // Items are matched by reference, so an existing view model keeps its
-                            // old Symbol and IsEnabled even if the format options changed; only
-                            // new memory items get the current format.
-                            var existingMemoryItemViewModel = viewModel.ItemViewModels.FirstOrDefault( x => x.MemoryItem == item );
-                            if ( existingMemoryItemViewModel != null )
-                            {
-                                return existingMemoryItemViewModel;
-                            }
-
                             // A stored number that does not parse as T is shown raw and disabled,
                             // so memory from another calculator type stays visible but cannot be
                             // used.
                             var itemParses = tryParse( item.Number, out T itemAmount );
                             var symbol = itemParses ? format( state.NumberFormatOptions )( itemAmount ) : item.Number;
+
+                            // Items are matched by reference and by their text, so an existing
+                            // view model is kept until the format options change its Symbol.
+                            var existingMemoryItemViewModel = viewModel.ItemViewModels.FirstOrDefault( x => x.MemoryItem == item && x.Symbol == symbol );
+                            if ( existingMemoryItemViewModel != null )
+                            {
+                                return existingMemoryItemViewModel;
+                            }
+
                             return new MemoryItemViewModel
                             {
                                 MemoryItem = item,

@@ -12,7 +12,7 @@ using Flux;
 
 namespace Calculator2.Views.MainPage.Calculators.Scientific
 {
-    public class ScientificCalculatorOrchestrator : IPageOrchestrator<ScientificCalculatorViewModel>
+    public class ScientificCalculatorOrchestrator : IPageOrchestrator<ScientificCalculatorViewModel>, IDisposable
     {
         /// <summary>
         /// This array sets which statistics rows the scientific calculator shows and the order they

@@ -19,7 +19,7 @@ namespace Calculator2.Views.MainPage.Calculators.Units
     /// Builds the units calculator view model, wires it to the dispatcher and keeps its store
     /// subscriptions alive until Dispose.
     /// </summary>
-    public class UnitsCalculatorOrchestrator : IPageOrchestrator<UnitsCalculatorViewModel>
+    public class UnitsCalculatorOrchestrator : IPageOrchestrator<UnitsCalculatorViewModel>, IDisposable
 	{
 		private readonly IDisposable _subscriptions;
 

@@ -44,15 +44,16 @@ namespace Calculator2.Views.MainPage.Calculators.Units.Favourites
                     // matches by equality, so items are not rebuilt on every state change.
                     var viewModels = state.FavouriteUnitConversionsModel.Select(item =>
                     {
-                        // Reused items keep the text they were created with, so a change to the
-                        // number format options does not refresh the conversion already shown.
-                        var viewModel1 = viewModel.ItemViewModels.FirstOrDefault(x => x.UnitConversion == item);
+                        // An item is reused only while its conversion text is unchanged, so a
+                        // change to the number format options shows the conversion afresh.
+                        var conversion = item.Conversion(state.NumberFormatOptions);
+                        var viewModel1 = viewModel.ItemViewModels.FirstOrDefault(x => x.UnitConversion == item && x.Conversion == conversion);
                         if (viewModel1 == null)
                         {
                             viewModel1 = new FavouriteUnitConversionViewModel
                             {
                                 ConversionName = item.ConstructConversionName(resourceLoader),
-                                Conversion = item.Conversion(state.NumberFormatOptions),
+                                Conversion = conversion,
                                 UnitConversion = item,
                                 OnDelete = u => dispatcher.Dispatch(new DeleteFavouriteUnitConversionAction(u))
                             };
