@@ -101,6 +101,7 @@ namespace Calculator2.Droid
         private ProductsView _productsView;
         private SettingsView _settingsView;
         private CompositeDisposable _subscriptions;
+        private readonly SerialDisposable _angleModePopupSubscription = new SerialDisposable();
         private TitleBarViewModel _titleBarViewModel;
         private Domain.Calculator.Calculator _calculator;
 
@@ -254,7 +255,9 @@ namespace Calculator2.Droid
             // InvalidOperationException, so callers must not route back here at the root.
             _calculators.Pop();
 
-            SyncCalculatorFragmentWithCalculatorViewModel(_calculators.Peek());
+            // The calculator shown is kept, so a configuration change recreates this one.
+            _calculator = _calculators.Peek();
+            SyncCalculatorFragmentWithCalculatorViewModel(_calculator);
         }
 
         protected override void OnCreate(Bundle savedInstanceState)
@@ -272,7 +275,7 @@ namespace Calculator2.Droid
             var toolbar = FindViewById<MaterialToolbar>(Resource.Id.toolbar);
             ProgressIndicatorView = FindViewById<ProgressIndicatorView>(Resource.Id.progressIndicatorView);
 
-            _drawerToggle = new ActionBarDrawerToggle(this, _drawerLayout, toolbar, Android.Resource.Id.Home, Android.Resource.Id.CloseButton);
+            _drawerToggle = new ActionBarDrawerToggle(this, _drawerLayout, toolbar, Resource.String.NavigationDrawerOpen, Resource.String.NavigationDrawerClose);
             _drawerLayout.AddDrawerListener(_drawerToggle);
 
             SetSupportActionBar(toolbar);
@@ -391,6 +394,7 @@ namespace Calculator2.Droid
             // Subscriptions are disposed before the orchestrators, so no handler runs against an
             // orchestrator that has already been disposed.
             _subscriptions?.Dispose();
+            _angleModePopupSubscription.Dispose();
             _mainPageOrchestrator?.Dispose();
             _appOrchestrator?.Dispose();
         }
@@ -454,10 +458,9 @@ namespace Calculator2.Droid
                 case Resource.Id.angleMode:
                     var popup = new PopupMenu(this, FindViewById(item.ItemId));
                     popup.MenuInflater.Inflate(Resource.Menu.angle_mode, popup.Menu);
-                    // Each tap on the angle mode item creates a new popup and adds its
-                    // subscription to _subscriptions. Those subscriptions are released only when
-                    // the activity is destroyed.
-                    _subscriptions.Add(
+                    // Each tap on the angle mode item creates a new popup, whose subscription
+                    // replaces and releases the one of the popup before it.
+                    _angleModePopupSubscription.Disposable =
                         popup.ObservePopupMenuItemClick()
                             .Subscribe(e =>
                             {
@@ -473,7 +476,7 @@ namespace Calculator2.Droid
                                         _titleBarViewModel.OnSetAngleMode(AngleMode.Radians);
                                         break;
                                 }
-                            }));
+                            });
 
                     popup.Show();
                     break;

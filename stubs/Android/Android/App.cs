@@ -17,7 +17,6 @@ namespace Android
         {
             public const int Content = 0x01020101;
             public const int Home = 0x01020102;
-            public const int CloseButton = 0x01020103;
         }
     }
 }

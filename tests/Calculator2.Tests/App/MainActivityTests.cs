@@ -43,6 +43,10 @@ namespace Calculator2.Tests.App
             Driver.Back();
 
             Assert.Equal(ResourceTable.GetString("CalculatorShortNameBasic"), Driver.Title);
+
+            // Turning the device keeps the calculator that back returned to.
+            Driver.Run(() => Driver.Activity.OnConfigurationChanged(new Android.Content.Res.Configuration()));
+            Assert.False(Driver.IsVisible("constantsButton"));
         }
 
         [Theory]

@@ -43,13 +43,13 @@ namespace Calculator2.Tests.App
             {
                 ("F F and 3 C =", "3C"), ("5 or A =", "F"), ("F xor 3 =", "C"), ("1 not", "FF FF FF FF FF FF FF FE"),
                 ("shiftLeft 1 = 4 =", "10"), ("shiftRight B 0 = 4 =", "B"), ("1 rotateRight", "80 00 00 00 00 00 00 00"),
-                ("D rotateLeft", "1A"), ("E D =", "ED")
+                ("D rotateLeft", "1A"), ("E D =", "ED"), ("C 8 add 1 4 percentage =", "F0")
             })
             {
                 Driver.Tap("clearButton");
                 foreach (var key in keys.Split(' '))
                 {
-                    if (key.StartsWith("shift") || key.StartsWith("rotate")) { Driver.Tap("functionsButton"); }
+                    if (key.StartsWith("shift") || key.StartsWith("rotate") || key == "percentage") { Driver.Tap("functionsButton"); }
                     Driver.Tap(key == "=" ? "equalsButton"
                         : key.Length == 1 ? "hexadecimal" + Digits[Convert.ToInt32(key, 16)] + "Button"
                         : key + "Button");

@@ -230,6 +230,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Basic
             _displayTextView?.Dispose();
             _expressionTextView?.Dispose();
             _memoryListView?.Dispose();
+            _memoryListView = null;
 
             base.OnDestroyView();
         }

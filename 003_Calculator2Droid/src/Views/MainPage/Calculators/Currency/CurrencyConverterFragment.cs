@@ -461,6 +461,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Currency
             // The three panel fields may still be null if a panel was never opened. Hence the
             // null-conditional calls here and below.
             _currenciesListView?.Dispose();
+            _currenciesListView = null;
             _decimalPointButton?.Dispose();
             _deleteButton?.Dispose();
             _displayTextView?.Dispose();
@@ -469,11 +470,13 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Currency
             _equalsButton?.Dispose();
             _expressionTextView?.Dispose();
             _favouriteCurrencyConversionsListView?.Dispose();
+            _favouriteCurrencyConversionsListView = null;
             _favouritesButton?.Dispose();
             _fiveButton?.Dispose();
             _fourButton?.Dispose();
             _memoryButton?.Dispose();
             _memoryListView?.Dispose();
+            _memoryListView = null;
             _multiplyButton?.Dispose();
             _negateButton?.Dispose();
             _nineButton?.Dispose();

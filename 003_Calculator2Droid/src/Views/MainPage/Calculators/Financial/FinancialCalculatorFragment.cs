@@ -340,10 +340,12 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Financial
             // The panel views are null-checked because each exists only if its panel was opened at
             // least once.
             _functionsView?.Dispose();
+            _functionsView = null;
             _logarithm10Button?.Dispose();
             _markupButton?.Dispose();
             _memoryButton?.Dispose();
             _memoryView?.Dispose();
+            _memoryView = null;
             _multiplyButton?.Dispose();
             _negateButton?.Dispose();
             _nineButton?.Dispose();
@@ -354,6 +356,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Financial
             _rateAmountTextView?.Dispose();
             _ratesButton?.Dispose();
             _ratesView?.Dispose();
+            _ratesView = null;
             _sevenButton?.Dispose();
             _sixButton?.Dispose();
             _subtractButton?.Dispose();

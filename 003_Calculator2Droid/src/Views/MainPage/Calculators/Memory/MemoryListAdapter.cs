@@ -51,6 +51,12 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Memory
 
         private void OnItemClick(int position)
         {
+            // A row whose refresh is still pending has no position, and its tap is dropped.
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
+
             _viewModel.SelectCommand.Execute(_viewModel.ItemViewModels[position]);
         }
 

@@ -32,6 +32,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Memory
             Android.Content.Res.TypedArray styledAttributes = context.ObtainStyledAttributes(attrs, Resource.Styleable.MemoryWithStatisticsView, 0, 0);
             // Index 0 is the first attribute in the MemoryWithStatisticsView styleable.
             _headerKey = styledAttributes.GetString(0);
+            styledAttributes.Recycle();
             
             // Inflated with this view as the root, so the layout's children are attached to it.
             View view = View.Inflate(Context, Resource.Layout.memory_with_statistics, this);

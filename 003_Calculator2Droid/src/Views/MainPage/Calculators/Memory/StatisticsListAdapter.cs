@@ -38,11 +38,14 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Memory
             return new StatisticViewHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.statistic_item, parent, attachToRoot: false), OnItemClick);
         }
 
-        /// <summary>
-        /// Position comes from the holder at tap time; -1 for a detached row would be out of range.
-        /// </summary>
         private void OnItemClick(int position)
         {
+            // A row whose refresh is still pending has no position, and its tap is dropped.
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
+
             _viewModel.SelectCommand.Execute(_viewModel.ItemViewModels[position]);
         }
 

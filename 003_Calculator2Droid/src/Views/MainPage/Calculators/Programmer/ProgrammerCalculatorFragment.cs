@@ -550,11 +550,13 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Programmer
             _andButton?.Dispose();
             _asciiButton?.Dispose();
             _asciiView?.Dispose();
+            _asciiView = null;
             _binaryDisplayButton?.Dispose();
             _binaryDisplayTextView?.Dispose();
             _binaryLabelTextView?.Dispose();
             _bitsButton?.Dispose();
             _bitsView?.Dispose();
+            _bitsView = null;
             _clearButton?.Dispose();
             _closeBracketButton?.Dispose();
             _commandBar?.Dispose();
@@ -567,6 +569,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Programmer
             _expressionTextView?.Dispose();
             _functionsButton?.Dispose();
             _functionsView?.Dispose();
+            _functionsView = null;
             _hexadecimalAButton?.Dispose();
             _hexadecimalBButton?.Dispose();
             _hexadecimalCButton?.Dispose();
@@ -588,6 +591,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Programmer
             _hexadecimalZeroButton?.Dispose();
             _memoryButton?.Dispose();
             _memoryView?.Dispose();
+            _memoryView = null;
             _multiplyButton?.Dispose();
             _negateButton?.Dispose();
             _notButton?.Dispose();

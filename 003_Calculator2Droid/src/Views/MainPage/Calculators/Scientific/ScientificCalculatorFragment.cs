@@ -480,8 +480,11 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Scientific
 
             // These panels exist only if they were opened at least once during this view's life.
             _functionsView?.Dispose();
+            _functionsView = null;
             _constantsView?.Dispose();
+            _constantsView = null;
             _memoryView?.Dispose();
+            _memoryView = null;
 
             base.OnDestroyView();
         }

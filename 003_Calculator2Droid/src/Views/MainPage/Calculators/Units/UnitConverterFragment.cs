@@ -445,10 +445,12 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units
             _favouritesButton?.Dispose();
             // The three panels are null-checked because each exists only if it was ever shown.
             _favouriteUnitConversionsListView?.Dispose();
+            _favouriteUnitConversionsListView = null;
             _fiveButton?.Dispose();
             _fourButton?.Dispose();
             _memoryButton?.Dispose();
             _memoryListView?.Dispose();
+            _memoryListView = null;
             _multiplyButton?.Dispose();
             _negateButton?.Dispose();
             _nineButton?.Dispose();
@@ -461,6 +463,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units
             _threeButton?.Dispose();
             _twoButton?.Dispose();
             _unitsView?.Dispose();
+            _unitsView = null;
             _zeroButton?.Dispose();
 
             // The base call comes after every local release, once the fragment no longer uses its

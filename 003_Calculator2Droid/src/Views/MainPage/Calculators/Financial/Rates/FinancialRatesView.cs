@@ -137,8 +137,11 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Financial.Rates
                 _subscriptions?.Dispose();
 
                 _annualEquivalentEditText.Dispose();
+                _annualEquivalentLayout.Dispose();
                 _discountEditText.Dispose();
+                _discountLayout.Dispose();
                 _markupEditText.Dispose();
+                _markupLayout.Dispose();
                 _nominalLayout.Dispose();
                 _nominalEditText.Dispose();
                 _paymentDueAdapter.Dispose();
@@ -146,6 +149,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Financial.Rates
                 _paymentScheduleAdapter.Dispose();
                 _paymentScheduleDropdown.Dispose();
                 _taxEditText.Dispose();
+                _taxLayout.Dispose();
             }
 
             base.Dispose(disposing);

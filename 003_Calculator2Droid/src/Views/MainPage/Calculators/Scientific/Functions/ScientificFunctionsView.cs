@@ -430,9 +430,12 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Scientific.Functions
 				_coshButton.Dispose();
 				_cotButton.Dispose();
 				_cothButton.Dispose();
+				_cubeButton.Dispose();
+				_cubeRootButton.Dispose();
 				_degreesToRadiansButton.Dispose();
 				_eightToThePowerButton.Dispose();
 				_eulersNumberButton.Dispose();
+				_exponentialButton.Dispose();
 				_factorialButton.Dispose();
 				_fixedPointToScientificButton.Dispose();
 				_floorButton.Dispose();
@@ -444,6 +447,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Scientific.Functions
 				_logXButton.Dispose();
 				_moduloButton.Dispose();
 				_naturalLogarithmButton.Dispose();
+				_nthRootButton.Dispose();
 				_percentageButton.Dispose();
 				_permutationButton.Dispose();
 				_piButton.Dispose();

@@ -49,11 +49,14 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units.Favourites
             _viewModel.ItemViewModels[position].DeleteCommand.Execute(null);
         }
 
-        /// <summary>
-        /// Position comes from the holder, so a -1 from a detached row would be out of range here.
-        /// </summary>
         private void OnItemClick(int position)
         {
+            // A row whose refresh is still pending has no position, and its tap is dropped.
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
+
             _viewModel.SelectCommand.Execute(_viewModel.ItemViewModels[position]);
         }
 
