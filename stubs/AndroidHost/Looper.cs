@@ -4,6 +4,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Diagnostics.Tracing;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
@@ -16,11 +17,14 @@ namespace AndroidHost
         private const int QuietMilliseconds = 100;
         private const int MaxSettleMilliseconds = 3000;
 
+        private static readonly PoolTaskListener PoolTasks = new PoolTaskListener();
+
         private readonly BlockingCollection<Action> _queue = new BlockingCollection<Action>();
         private readonly List<Exception> _errors = new List<Exception>();
         private readonly Thread _thread;
         private int _pending;
         private int _operations;
+        private int _poolTasks;
         private long _lastWork = Environment.TickCount64;
 
         public Looper()
@@ -113,6 +117,7 @@ namespace AndroidHost
         private void Loop()
         {
             SetSynchronizationContext(this);
+            PoolTasks.Owner.Value = this;
             foreach (var work in _queue.GetConsumingEnumerable())
             {
                 try
@@ -132,21 +137,28 @@ namespace AndroidHost
         }
 
         /// <summary>
-        /// Waits until the queue has been empty, with no async operation running, for a quiet
-        /// period, so thread-pool work that posts back has its turn; gives up after a few seconds.
+        /// Waits until the queue has been empty, with no async operation or thread-pool task of the
+        /// app's running, for a quiet period, so thread-pool work that posts back has its turn; gives
+        /// up after a few seconds.
         /// </summary>
         private void Settle()
         {
             var start = Environment.TickCount64;
             while (Environment.TickCount64 - start < MaxSettleMilliseconds)
             {
-                if (Volatile.Read(ref _pending) == 0 && Volatile.Read(ref _operations) <= 0
+                if (Volatile.Read(ref _pending) == 0 && Volatile.Read(ref _operations) <= 0 && Volatile.Read(ref _poolTasks) == 0
                     && Environment.TickCount64 - Interlocked.Read(ref _lastWork) >= QuietMilliseconds)
                 {
                     return;
                 }
                 Thread.Sleep(5);
             }
+        }
+
+        private void PoolTaskCompleted()
+        {
+            Interlocked.Exchange(ref _lastWork, Environment.TickCount64);
+            Interlocked.Decrement(ref _poolTasks);
         }
 
         private static bool FromAsyncVoid() =>
@@ -163,6 +175,48 @@ namespace AndroidHost
                 _errors.Clear();
             }
             ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>
+        /// The app's file reads and writes run on the thread pool (Task.Run), and on a device they
+        /// end before the next start. This follows them through the TPL's own events: a task
+        /// scheduled by a looper's work, or by work that flowed from it, is that looper's pending
+        /// work until it completes.
+        /// </summary>
+        private sealed class PoolTaskListener : EventListener
+        {
+            private const string TplEventSourceName = "System.Threading.Tasks.TplEventSource";
+            // TplEventSource's keywords Tasks (2), for TaskScheduled, and TaskStops (0x40), for TaskCompleted.
+            private const EventKeywords TasksAndTaskStops = (EventKeywords)0x42;
+
+            private readonly ConcurrentDictionary<int, Looper> _owners = new ConcurrentDictionary<int, Looper>();
+
+            /// <summary>The looper whose work runs here; it flows into the tasks and callbacks that work starts.</summary>
+            public readonly AsyncLocal<Looper> Owner = new AsyncLocal<Looper>();
+
+            protected override void OnEventSourceCreated(EventSource eventSource)
+            {
+                if (eventSource.Name == TplEventSourceName)
+                {
+                    EnableEvents(eventSource, EventLevel.Informational, TasksAndTaskStops);
+                }
+            }
+
+            protected override void OnEventWritten(EventWrittenEventArgs eventData)
+            {
+                var index = eventData.PayloadNames?.IndexOf("TaskID") ?? -1;
+                if (index < 0) { return; }
+                var taskId = (int)eventData.Payload[index];
+                if (eventData.EventName == "TaskScheduled" && Owner.Value is { } owner)
+                {
+                    Interlocked.Increment(ref owner._poolTasks);
+                    _owners[taskId] = owner;
+                }
+                else if (eventData.EventName == "TaskCompleted" && _owners.TryRemove(taskId, out var completed))
+                {
+                    completed.PoolTaskCompleted();
+                }
+            }
         }
     }
 }
