@@ -12,7 +12,7 @@ namespace Flux {
             _actionSubject = new Subject<IReduxAction>();
             // Replay(1) with an immediate Connect keeps the latest state, so late subscribers get
             // the current state at once.
-            _stateObservable = _actionSubject.Do(action => { })
+            _stateObservable = _actionSubject
                 .Scan(state, (s, action) => reducer(s, action))
                 .StartWith(state)
                 .Replay(1);
