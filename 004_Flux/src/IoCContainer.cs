@@ -56,7 +56,7 @@ namespace Flux {
         /// resolving their registered types.
         /// </summary>
         private object Resolve(Type type, params Tuple<string, object>[] namedParameterOverloads) {
-           var constructorInfo = type.GetTypeInfo().DeclaredConstructors.First();
+            var constructorInfo = type.GetTypeInfo().DeclaredConstructors.First();
             return constructorInfo.Invoke(
                 constructorInfo.GetParameters()
                     .Select(parameterInfo => new {
