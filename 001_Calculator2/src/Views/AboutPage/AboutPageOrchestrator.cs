@@ -19,7 +19,7 @@ namespace Calculator2.Views.AboutPage
                     // other key must exist in Config.Urls.
                     var url = pageKey == "ChangeHistory"
                         ? resourceLoader.GetString(ResourceKey.ChangeHistoryUrl)
-                        : Config.Urls[(string) pageKey];
+                        : Config.Urls[pageKey];
 
                     dispatcher.Dispatch(new OpenUrlAction(url));
                 },

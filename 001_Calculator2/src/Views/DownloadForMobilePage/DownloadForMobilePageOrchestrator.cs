@@ -14,7 +14,7 @@ namespace Calculator2.Views.DownloadForMobilePage
                 {
                     // An unknown key throws KeyNotFoundException, so view keys must match
                     // Config.Urls.
-                    dispatcher.Dispatch(new OpenUrlAction(Config.Urls[(string) pageKey]));
+                    dispatcher.Dispatch(new OpenUrlAction(Config.Urls[pageKey]));
                 }
             };
         }
