@@ -801,48 +801,48 @@ namespace Calculator2.Domain.Preferences
     internal static class Reducers
     {
         /// <summary>
-        /// Each case matches the action's runtime type and then casts to read its payload.
+        /// Each case matches the action's runtime type and reads its payload.
         /// </summary>
         public static Preferences Reduce(Preferences model, IReduxAction action)
         {
             switch (action)
             {
-                case UpdateAngleModeAction _:
-                    return model.WithAngleMode(((UpdateAngleModeAction)action).AngleMode);
-                case UpdateOperatorPrecedenceAction _:
-                    return model.WithOperatorPrecedence(((UpdateOperatorPrecedenceAction)action).OperatorPrecedence);
-                case UpdateDigitGroupingAction _:
-                    return model.WithDigitGrouping(((UpdateDigitGroupingAction)action).DigitGrouping);
-                case UpdateNumberFormatAction _:
-                    return model.WithNumberFormat(((UpdateNumberFormatAction)action).NumberFormat);
-                case UpdateNumberOfDecimalPlacesAction _:
-                    return model.WithNumberOfDecimalPlaces(((UpdateNumberOfDecimalPlacesAction)action).NumberOfDecimalPlaces);
-                case UpdateRemoveTrailingZerosAction _:
-                    return model.WithRemoveTrailingZeros(((UpdateRemoveTrailingZerosAction)action).RemoveTrailingZeros);
-                case UpdateFinancialNumberOfDecimalPlacesAction _:
-                    return model.WithFinancialNumberOfDecimalPlaces(((UpdateFinancialNumberOfDecimalPlacesAction)action).FinancialNumberOfDecimalPlaces);
-                case UpdateFinancialRemoveTrailingZerosAction _:
-                    return model.WithFinancialRemoveTrailingZeros(((UpdateFinancialRemoveTrailingZerosAction)action).FinancialRemoveTrailingZeros);
-                case UpdateTaxRateAction _:
-                    return model.WithTaxRate(((UpdateTaxRateAction)action).Rate);
-                case UpdateMarkupRateAction _:
-                    return model.WithMarkupRate(((UpdateMarkupRateAction)action).Rate);
-                case UpdateDiscountRateAction _:
-                    return model.WithDiscountRate(((UpdateDiscountRateAction)action).Rate);
-                case UpdateNominalRateAction _:
-                    return model.WithNominalRate(((UpdateNominalRateAction)action).Rate);
+                case UpdateAngleModeAction a:
+                    return model.WithAngleMode(a.AngleMode);
+                case UpdateOperatorPrecedenceAction a:
+                    return model.WithOperatorPrecedence(a.OperatorPrecedence);
+                case UpdateDigitGroupingAction a:
+                    return model.WithDigitGrouping(a.DigitGrouping);
+                case UpdateNumberFormatAction a:
+                    return model.WithNumberFormat(a.NumberFormat);
+                case UpdateNumberOfDecimalPlacesAction a:
+                    return model.WithNumberOfDecimalPlaces(a.NumberOfDecimalPlaces);
+                case UpdateRemoveTrailingZerosAction a:
+                    return model.WithRemoveTrailingZeros(a.RemoveTrailingZeros);
+                case UpdateFinancialNumberOfDecimalPlacesAction a:
+                    return model.WithFinancialNumberOfDecimalPlaces(a.FinancialNumberOfDecimalPlaces);
+                case UpdateFinancialRemoveTrailingZerosAction a:
+                    return model.WithFinancialRemoveTrailingZeros(a.FinancialRemoveTrailingZeros);
+                case UpdateTaxRateAction a:
+                    return model.WithTaxRate(a.Rate);
+                case UpdateMarkupRateAction a:
+                    return model.WithMarkupRate(a.Rate);
+                case UpdateDiscountRateAction a:
+                    return model.WithDiscountRate(a.Rate);
+                case UpdateNominalRateAction a:
+                    return model.WithNominalRate(a.Rate);
                 // Routed to a separate With method because the value is converted to nominal using
                 // the current schedule. It does not simply overwrite the rate.
-                case UpdateAnnualEquivalentRateAction _:
-                    return model.WithAnnualEquivalentRate(((UpdateAnnualEquivalentRateAction)action).Rate);
-                case UpdatePaymentTypeAction _:
-                    return model.WithPaymentType(((UpdatePaymentTypeAction)action).PaymentType);
+                case UpdateAnnualEquivalentRateAction a:
+                    return model.WithAnnualEquivalentRate(a.Rate);
+                case UpdatePaymentTypeAction a:
+                    return model.WithPaymentType(a.PaymentType);
                 // Changing the schedule keeps the stored nominal rate, so the equivalent annual
                 // rate derived from it changes.
-                case UpdatePaymentScheduleAction _:
-                    return model.WithPaymentSchedule(((UpdatePaymentScheduleAction)action).PaymentSchedule);
-                case UpdateThemeAction _:
-                    return model.WithTheme(((UpdateThemeAction)action).Theme);
+                case UpdatePaymentScheduleAction a:
+                    return model.WithPaymentSchedule(a.PaymentSchedule);
+                case UpdateThemeAction a:
+                    return model.WithTheme(a.Theme);
                 case UpdateInteractedWithDownloadForMobileAction _:
                     return model.WithInteractedWithDownloadForMobile();
             }
