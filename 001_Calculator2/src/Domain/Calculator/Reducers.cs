@@ -42,9 +42,7 @@ namespace Calculator2.Domain.Calculator
                 status = CalculationActionStatus.UnspecifiedError;
             }
 
-            var reducedState = new CalculatorState<T>(calculator, status);
-
-            return reducedState;
+            return new CalculatorState<T>(calculator, status);
         }
         
         

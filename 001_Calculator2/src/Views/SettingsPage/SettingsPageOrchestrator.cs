@@ -39,35 +39,34 @@ namespace Calculator2.Views.SettingsPage
             };
             // Each preference is observed separately so that only the affected view model
             // property, and the examples that depend on it, are updated.
-            var settings = this;
             _subscriptions = new CompositeDisposable(
                 store
                     .ObserveState(s => s.ProductsModel.IsUserEntitledToAppPersonalisation())
-                    .SubscribeForUI(value => settings.ViewModel.ArePersonalisationSettingsEnabled = value),
+                    .SubscribeForUI(value => ViewModel.ArePersonalisationSettingsEnabled = value),
                 store
                     .ObserveState(s => s.Preferences.Theme)
-                    .SubscribeForUI(theme => settings.ViewModel.Theme = theme),
+                    .SubscribeForUI(theme => ViewModel.Theme = theme),
                 store
                     .ObserveState(s => s.Preferences.OperatorPrecedence)
-                    .SubscribeForUI(value => settings.ViewModel.IsOperatorPrecedenceOn = value),
+                    .SubscribeForUI(value => ViewModel.IsOperatorPrecedenceOn = value),
                 store
                     .ObserveState(s => s.Preferences.DigitGrouping)
-                    .SubscribeForUI(value => settings.ViewModel.IsDigitGroupingOn = value),
+                    .SubscribeForUI(value => ViewModel.IsDigitGroupingOn = value),
                 store
                     .ObserveState(s => s.Preferences.NumberFormat)
-                    .SubscribeForUI(value => settings.ViewModel.NumberFormat = value),
+                    .SubscribeForUI(value => ViewModel.NumberFormat = value),
                 store
                     .ObserveState(s => s.Preferences.NumberOfDecimalPlaces)
-                    .SubscribeForUI(value => settings.ViewModel.NumberOfDecimalPlaces = value),
+                    .SubscribeForUI(value => ViewModel.NumberOfDecimalPlaces = value),
                 store
                     .ObserveState(s => s.Preferences.RemoveTrailingZeros)
-                    .SubscribeForUI(value => settings.ViewModel.RemoveTrailingZeros = value),
+                    .SubscribeForUI(value => ViewModel.RemoveTrailingZeros = value),
                 store
                     .ObserveState(s => s.Preferences.FinancialNumberOfDecimalPlaces)
-                    .SubscribeForUI(value => settings.ViewModel.FinancialNumberOfDecimalPlaces = value),
+                    .SubscribeForUI(value => ViewModel.FinancialNumberOfDecimalPlaces = value),
                 store
                     .ObserveState(s => s.Preferences.FinancialRemoveTrailingZeros)
-                    .SubscribeForUI(value => settings.ViewModel.FinancialRemoveTrailingZeros = value));
+                    .SubscribeForUI(value => ViewModel.FinancialRemoveTrailingZeros = value));
         }
 
         public void Dispose()

@@ -29,10 +29,9 @@ namespace Calculator2.Views.MainPage.MainMenu
         /// </summary>
         public void ExecuteItemSelected(string tag)
         {
-            var page = tag;
-            if (page != SelectedPage.ToString())
+            if (tag != SelectedPage.ToString())
             {
-                OnMenuItemSelect(page);
+                OnMenuItemSelect(tag);
             }
         }
     }
