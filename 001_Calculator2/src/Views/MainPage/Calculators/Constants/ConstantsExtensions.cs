@@ -16,9 +16,9 @@ namespace Calculator2.Views.MainPage.Calculators.Constants
             this IEnumerable<Constant> constants, IResourceLoader resourceLoader)
         {
             // Materialised once because the input is enumerated again for every group.
-            var constants_ = constants.ToList();
+            var constantList = constants.ToList();
 
-            var constantGroupIdentifiers = constants_.Select(c => c.ConstantGroupIdentifier).Distinct();
+            var constantGroupIdentifiers = constantList.Select(c => c.ConstantGroupIdentifier).Distinct();
 
             var constantGroupViewModels = new List<IdentifiableList<ConstantViewModel>>();
 
@@ -29,7 +29,7 @@ namespace Calculator2.Views.MainPage.Calculators.Constants
 
                 var constantGroupViewModel = new IdentifiableList<ConstantViewModel>(title, abbreviatedTitle);
 
-                var constantViewModels = constants_
+                var constantViewModels = constantList
                     .Where(c => c.ConstantGroupIdentifier == groupIdentifier)
                     .Select(c => new ConstantViewModel(c, resourceLoader.GetConstantString(c.Id)));
 

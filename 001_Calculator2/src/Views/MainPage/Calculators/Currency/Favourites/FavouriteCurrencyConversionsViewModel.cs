@@ -53,20 +53,20 @@ namespace Calculator2.Views.MainPage.Calculators.Currency.Favourites
                                 // Existing item view models are reused when their conversion
                                 // equals the new item, so unchanged rows keep their identity and
                                 // their delete handler.
-                                var viewModel_ = viewModel.ItemViewModels.FirstOrDefault(x => x.CurrencyConversion == item);
-                                if(viewModel_ == null)
+                                var itemViewModel = viewModel.ItemViewModels.FirstOrDefault(x => x.CurrencyConversion == item);
+                                if(itemViewModel == null)
                                 {
                                     // Only newly created view models get a delete handler that
                                     // dispatches removal; reused ones keep the handler they got
                                     // when first created.
-                                    viewModel_ = new FavouriteCurrencyConversionViewModel(item);
-                                    viewModel_.OnDelete = c =>
+                                    itemViewModel = new FavouriteCurrencyConversionViewModel(item);
+                                    itemViewModel.OnDelete = c =>
                                     {
                                         dispatcher.Dispatch(new DeleteFavouriteCurrencyConversionAction(c));
                                     };
                                 }
 
-                                return viewModel_;
+                                return itemViewModel;
                             });
 
                         // The query is materialised before the update, because it reads

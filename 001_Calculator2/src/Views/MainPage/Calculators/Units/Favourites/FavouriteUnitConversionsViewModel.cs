@@ -47,10 +47,10 @@ namespace Calculator2.Views.MainPage.Calculators.Units.Favourites
                         // An item is reused only while its conversion text is unchanged, so a
                         // change to the number format options shows the conversion afresh.
                         var conversion = item.Conversion(state.NumberFormatOptions);
-                        var viewModel1 = viewModel.ItemViewModels.FirstOrDefault(x => x.UnitConversion == item && x.Conversion == conversion);
-                        if (viewModel1 == null)
+                        var itemViewModel = viewModel.ItemViewModels.FirstOrDefault(x => x.UnitConversion == item && x.Conversion == conversion);
+                        if (itemViewModel == null)
                         {
-                            viewModel1 = new FavouriteUnitConversionViewModel
+                            itemViewModel = new FavouriteUnitConversionViewModel
                             {
                                 ConversionName = item.ConstructConversionName(resourceLoader),
                                 Conversion = conversion,
@@ -58,7 +58,7 @@ namespace Calculator2.Views.MainPage.Calculators.Units.Favourites
                                 OnDelete = u => dispatcher.Dispatch(new DeleteFavouriteUnitConversionAction(u))
                             };
                         }
-                        return viewModel1;
+                        return itemViewModel;
                     });
 
                     // The projection is lazy, and ToArray runs it once here before the observable
