@@ -323,8 +323,8 @@ namespace Calculator2.Views.SettingsPage
         {
             // The example shows 1 + 2 × 3 as 7 when multiplication binds first and as 9 when
             // evaluated left to right.
-            var factor = IsOperatorPrecedenceOn ? "7" : "9";
-            OperatorPrecedenceExample = string.Format(_exampleTemplate, $"1 + 2 × 3 = {factor}");
+            var result = IsOperatorPrecedenceOn ? "7" : "9";
+            OperatorPrecedenceExample = string.Format(_exampleTemplate, $"1 + 2 × 3 = {result}");
         }
 
         private void UpdateThemeChangeMessageVisibility()

@@ -26,7 +26,7 @@ namespace Calculator2.Views.MainPage.Calculators.Currency
         {
             // Choosing a currency sets the selected side of the conversion and returns the page to
             // its default content.
-            void NavigateToCurrencies(Domain.Currencies.CurrencyCode currencyCode)
+            void SelectCurrency(Domain.Currencies.CurrencyCode currencyCode)
             {
                 dispatcher.Dispatch(new SetConvertFromOrToCurrencyAction(currencyCode));
                 dispatcher.Dispatch(new UpdateVisibleContentAction(Content.Default));
@@ -47,7 +47,7 @@ namespace Calculator2.Views.MainPage.Calculators.Currency
                     new GroupedCurrenciesViewModel(CurrencyViewModelsFactory.Create(Domain.Currencies.Currencies.All,
                         resourceLoader))
                     {
-                        OnCurrencySelect = NavigateToCurrencies
+                        OnCurrencySelect = SelectCurrency
                     },
                 FavouriteCurrencyConversionsViewModel = new FavouriteCurrencyConversionsViewModel
                 {

@@ -15,7 +15,7 @@ namespace Calculator2.Views.MainPage.Calculators.Programmer
     internal static class ProgrammerStatisticsViewModelExtensions
     {
         public static IDisposable CreateSubscription(this StatisticsViewModel viewModel, IStore<State> store) =>
-            store.ObserveState(state => (state: state.Memory, options: state.Preferences.BasicNumberFormatOptions()))
+            store.ObserveState(state => (items: state.Memory, options: state.Preferences.BasicNumberFormatOptions()))
                 .SubscribeForUI(state =>
                 {
                     foreach (var itemViewModel in viewModel.ItemViewModels)
