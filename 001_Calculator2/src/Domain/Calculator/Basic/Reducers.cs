@@ -17,12 +17,12 @@ namespace Calculator2.Domain.Calculator.Basic
         public static CalculatorFromDependencies<decimal> Reduce(Core.Calculator<decimal> calculator, IReduxAction action)
         {
             // Basic mode has no actions of its own; it only filters by mode.
-            if (actionIsForThisCalculator(action))
+            if (IsActionForThisCalculator(action))
                 return Domain.Calculator.Reducers.Reduce(calculator, action);
             return _ => calculator;
         }
 
-        private static bool actionIsForThisCalculator(IReduxAction action)
+        private static bool IsActionForThisCalculator(IReduxAction action)
         {
             return action is CalculatorAction calculatorAction && calculatorAction.Calculator == Calculator.Basic;
         }

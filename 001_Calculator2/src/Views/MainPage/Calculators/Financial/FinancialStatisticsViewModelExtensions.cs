@@ -27,7 +27,7 @@ namespace Calculator2.Views.MainPage.Calculators.Financial
                 {
                     foreach ( var vm in viewModel.ItemViewModels )
                     {
-                        var value = findValue( vm.MemoryFunctionId );
+                        var value = FindValue( vm.MemoryFunctionId );
                         if ( value != null )
                         {
                             // Invariant text is kept for reuse as a number; the localised symbol
@@ -45,7 +45,7 @@ namespace Calculator2.Views.MainPage.Calculators.Financial
                     // Any exception from the financial function, such as an empty memory or a
                     // failed computation, yields null, which disables that statistic instead of
                     // ending the subscription.
-                    decimal? findValue( MemoryFunctionId id )
+                    decimal? FindValue( MemoryFunctionId id )
                     {
                         try
                         {
