@@ -47,6 +47,6 @@ namespace Calculator2.Views.Resources
 
         string GetProductDescription(ProductId productId);
 
-        string GetMemoryFunction(MemoryFunctionId memoryFunctionId);
+        string GetMemoryFunctionString(MemoryFunctionId memoryFunctionId);
     }
 }

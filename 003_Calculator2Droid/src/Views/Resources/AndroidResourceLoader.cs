@@ -100,7 +100,7 @@ namespace Calculator2.Droid.Views.Resources
             return GetLocalisedString($"{productId}Description");
         }
 
-        public string GetMemoryFunction(MemoryFunctionId memoryFunctionId)
+        public string GetMemoryFunctionString(MemoryFunctionId memoryFunctionId)
         {
             return GetLocalisedString(memoryFunctionId.ToString());
         }

@@ -216,7 +216,7 @@ namespace Calculator2.Views.MainPage.Calculators
 			viewModel.StatisticsViewModel = new StatisticsViewModel
 			{
 				ItemViewModels = memoryFunctionIds
-					.Select(id => new StatisticViewModel(id, resourceLoader.GetMemoryFunction(id)))
+					.Select(id => new StatisticViewModel(id, resourceLoader.GetMemoryFunctionString(id)))
 					.ToList(),
 				OnSelect = vm =>
 				{
