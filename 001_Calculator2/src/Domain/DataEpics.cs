@@ -50,7 +50,7 @@ namespace Calculator2.Domain
                 actionsObservable => actionsObservable
                                      .OfType<AppLoadedAction>()
                                      .SelectMany(_ => dataStore.LoadAsync().ToObservable())
-                                     .Select(memory => new LoadHistoryAction(memory)));
+                                     .Select(history => new LoadHistoryAction(history)));
 
         public static Epic LoadMemoryOnAppLoadedEpic(IDataStore<IEnumerable<MemoryItem>> dataStore) =>
             new Epic(

@@ -32,9 +32,9 @@ namespace Calculator2.Domain.ExchangeRates
         /// </summary>
         public decimal Convert(decimal value, CurrencyCode convertFromCode, CurrencyCode convertToCode)
         {
-            var convertFromValue = Rate(convertFromCode);
-            if (convertFromValue != decimal.Zero)
-                return value * Rate(convertToCode) / convertFromValue;
+            var convertFromRate = Rate(convertFromCode);
+            if (convertFromRate != decimal.Zero)
+                return value * Rate(convertToCode) / convertFromRate;
             return decimal.Zero;
         }
 
