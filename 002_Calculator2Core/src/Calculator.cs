@@ -256,8 +256,8 @@ namespace Calculator2.Core
                 if (_lastClick == ClickType.Operator)
                 {
                     var replaceOperatorCalculation = calculator.Calculation.ReplaceOperator(@operator)(dependencies);
-                    var replaceOperatornumberConstructor = calculator.NumberConstructor.Copy(InitialValue)(dependencies);
-                    return new Calculator<T>(InitialValue, replaceOperatorCalculation, replaceOperatornumberConstructor, ClickType.Operator);
+                    var replaceOperatorNumberConstructor = calculator.NumberConstructor.Copy(InitialValue)(dependencies);
+                    return new Calculator<T>(InitialValue, replaceOperatorCalculation, replaceOperatorNumberConstructor, ClickType.Operator);
                 }
 
                 var newCalculation = calculator.Calculation.AddOperator(@operator)(dependencies);
