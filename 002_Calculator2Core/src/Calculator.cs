@@ -63,8 +63,7 @@ namespace Calculator2.Core
                 var initialFormattedValue = dependencies.Format(initialValue);
                 var calculation = BracketCalculation<T>.From(initialValue, initialFormattedValue);
                 var numberConstructor = NumberConstructor<T>.ANumberConstructor(initialValue, numberBase)(dependencies);
-                var calculator = new Calculator<T>(initialValue, calculation, numberConstructor);
-                return calculator;
+                return new Calculator<T>(initialValue, calculation, numberConstructor);
             });
 
         private static CalculatorFromDependencies<T> ACalculator(
@@ -74,8 +73,7 @@ namespace Calculator2.Core
             ClickType lastClick = ClickType.Default) =>
             new CalculatorFromDependencies<T>(dependencies =>
             {
-                var calculator = new Calculator<T>(initialValue, calculation, numberConstructor(dependencies), lastClick);
-                return calculator;
+                return new Calculator<T>(initialValue, calculation, numberConstructor(dependencies), lastClick);
             });
 
         /// <summary>
@@ -98,8 +96,7 @@ namespace Calculator2.Core
                 var lastClick = subsequentActionAppending
                     ? ClickType.SubsequentDisplayClear
                     : ClickType.FirstDisplayClear;
-                var calculator = ACalculator(InitialValue, calculation, numberConstructor, lastClick)(dependencies);
-                return calculator;
+                return ACalculator(InitialValue, calculation, numberConstructor, lastClick)(dependencies);
             });
 
         /// <summary>
@@ -362,7 +359,7 @@ namespace Calculator2.Core
 
     internal static class ClickTypeExtensions
     {
-        private static readonly ClickType?[] DisplayNumberModifierClickTypes =
+        private static readonly ClickType[] DisplayNumberModifierClickTypes =
         {
             ClickType.DisplayAppender,
             ClickType.DisplayModifier
