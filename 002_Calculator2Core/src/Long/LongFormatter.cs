@@ -30,7 +30,7 @@ namespace Calculator2.Core.Long
         /// Uses the base's digit set with no grouping and no culture, for round-tripping values.
         /// </summary>
         public static string InvariantFormat(long value, NumberBase @base = NumberBase.Decimal) =>
-            Convert.ToString(value, (int) @base.Value());
+            Convert.ToString(value, @base.Value());
 
         public static InvariantFormat FormatInvariantNumber(NumberFormatOptions options)
         {
@@ -38,8 +38,7 @@ namespace Calculator2.Core.Long
             {
                 // The current culture is read on each call, not when the formatter is built.
                 var numberFormatInfo = CultureInfo.CurrentCulture.NumberFormat;
-                var number2 = ApplyDigitGroupingByPreference(number, numberFormatInfo, options);
-                return number2;
+                return ApplyDigitGroupingByPreference(number, numberFormatInfo, options);
             };
         }
 
@@ -66,7 +65,7 @@ namespace Calculator2.Core.Long
 
         private static string FormatNumber(long value, NumberBase numberBase, NumberFormatOptions options,
             NumberFormatInfo numberFormatInfo) =>
-            ApplyDigitGroupingByPreference(Convert.ToString(value, (int) numberBase.Value()).ToUpperInvariant(),
+            ApplyDigitGroupingByPreference(Convert.ToString(value, numberBase.Value()).ToUpperInvariant(),
                 numberFormatInfo, options);
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace Calculator2.Core.Long
             {
                 // Spaces added by digit grouping are stripped first; non-decimal text is read as a
                 // two's complement bit pattern.
-                result = Convert.ToInt64(number.Replace(" ", ""), (int) @base.Value());
+                result = Convert.ToInt64(number.Replace(" ", ""), @base.Value());
                 return true;
             }
             catch (OverflowException)
