@@ -141,8 +141,8 @@ namespace Calculator2.Core.Long
         {
             // Clamps to the range -64 to 64 so string removal stays within the 64-digit word;
             // shifting by 64 gives 0.
-            var shift = operand2 > 64 ? 64 : operand2;
-            shift = shift < -64 ? -64 : shift;
+            var shift = operand2 > WordLength ? WordLength : operand2;
+            shift = shift < -WordLength ? -WordLength : shift;
             return (int) shift;
         }
     }
