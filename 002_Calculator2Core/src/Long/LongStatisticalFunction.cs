@@ -44,15 +44,15 @@ namespace Calculator2.Core.Long
 
             // For an even count the median is the rounded mean of the two middle values, for
             // example 1, 2, 3, 4 gives 2.5 rounded to 2.
-            var evenOrderedArray = array.OrderBy(x => x).ToArray();
-            var length = evenOrderedArray.Length;
+            var orderedArray = array.OrderBy(x => x).ToArray();
+            var length = orderedArray.Length;
             var half = length / 2;
             if (length.IsOdd())
             {
-                return evenOrderedArray[half];
+                return orderedArray[half];
             }
 
-            return ArithmeticMean(new[] {evenOrderedArray[half - 1], evenOrderedArray[half]});
+            return ArithmeticMean(new[] {orderedArray[half - 1], orderedArray[half]});
         }
 
         public static long? Mode(this IEnumerable<long> values)
