@@ -25,15 +25,14 @@ static class DoubleExtensions {
 	/// negative exponents.
 	/// </summary>
 	public static string ToEngineeringString(this double coefficient, int exponent, int numberOfDecimalPlaces, IFormatProvider culture) {
-		var number = default(int);
 		var remainder = exponent.RemainderFromLowerModulus(3) % 3;
-		number = exponent - remainder;
+		var engineeringExponent = exponent - remainder;
 		coefficient *= Math.Pow(10, remainder);
-		var str1 = number < 0 ? "E" : "E+";
+		var exponentPrefix = engineeringExponent < 0 ? "E" : "E+";
 		var format = $"F{numberOfDecimalPlaces}";
-		var str2 = coefficient.ToString(format, culture);
-		var str3 = number.ToString("000");
-		return str2 + str1 + str3;
+		var formattedCoefficient = coefficient.ToString(format, culture);
+		var formattedExponent = engineeringExponent.ToString("000");
+		return formattedCoefficient + exponentPrefix + formattedExponent;
 	}
 
 	static string[] ToCoefficientExponentArray(this double value) {
