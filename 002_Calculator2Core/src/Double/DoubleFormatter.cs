@@ -8,9 +8,9 @@ public static class DoubleFormatter {
 	/// Turns invariant text into the current culture's separators before optional grouping.
 	/// </summary>
 	public static InvariantFormat FormatInvariantNumber(NumberFormatOptions options) => number => {
-			var currentCulture = CultureInfo.CurrentCulture.NumberFormat;
-			var str = number.Replace(NumberKey.DecimalPoint.Symbol(), currentCulture.NumberDecimalSeparator);
-			return ApplyDigitGroupingByPreference(str, currentCulture, options);
+			var numberFormatInfo = CultureInfo.CurrentCulture.NumberFormat;
+			var str = number.Replace(NumberKey.DecimalPoint.Symbol(), numberFormatInfo.NumberDecimalSeparator);
+			return ApplyDigitGroupingByPreference(str, numberFormatInfo, options);
 			};
 
 	public static string InvariantFormat(double value, NumberBase @base = NumberBase.Decimal) => value.ToString(CultureInfo.InvariantCulture);
@@ -39,8 +39,8 @@ public static class DoubleFormatter {
 	static string ToFixedPointFormat(double value, NumberFormatInfo numberFormatInfo, NumberFormatOptions options) {
 		// At 1E15 or above, fixed notation switches to exponential so that huge numbers still show
 		// their magnitude compactly.
-		var exponent = Math.Abs(value) >= 1000000000000000.0 ? "E" : "F";
-		var format = $"{exponent}{options.NumberOfDecimalPlaces}";
+		var formatSpecifier = Math.Abs(value) >= 1000000000000000.0 ? "E" : "F";
+		var format = $"{formatSpecifier}{options.NumberOfDecimalPlaces}";
 		var formatted = value.ToString(format, numberFormatInfo);
 		var normalized = ApplyDigitGroupingByPreference(formatted, numberFormatInfo, options);
 		return RemoveTrailingZerosByPreference(normalized, numberFormatInfo, options);
