@@ -28,10 +28,10 @@ public static class FinancialCashFlowFunction {
 				}
 			
 			var rateA = 0.00001M;
-			var fA = fm(localValues, rateA);
+			var fA = NetPresentValueAtRate(localValues, rateA);
 
 			var rateB = 1M;
-			var fB = fm(localValues, rateB);
+			var fB = NetPresentValueAtRate(localValues, rateB);
 
 			var irr = 0M;
 
@@ -43,7 +43,7 @@ public static class FinancialCashFlowFunction {
 				rateA = rateB;
 				fA = fB;
 				rateB = irr;
-				fB = fm(localValues, rateB);
+				fB = NetPresentValueAtRate(localValues, rateB);
 				}
 
 			// A converged run whose last value is still away from zero counts as no solution,
@@ -62,7 +62,7 @@ public static class FinancialCashFlowFunction {
 	/// Sum of each value discounted by (1 + rate)^index, the function whose zero is the internal
 	/// rate of return.
 	/// </summary>
-	internal static decimal fm(IEnumerable<decimal> localValues, decimal rate) {
+	internal static decimal NetPresentValueAtRate(IEnumerable<decimal> localValues, decimal rate) {
 		return localValues.Select((value, index) => value / FinancialOperation.FutureValueToPresentValueRatio(rate)(index)).Sum();
 	}
 }
