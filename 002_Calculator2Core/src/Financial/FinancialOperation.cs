@@ -94,8 +94,8 @@ static class FinancialOperation {
 	/// Growth factor (1 + r)^term. Takes the raw per-period rate so cash-flow code can use trial
 	/// rates.
 	/// </summary>
-	public static Func<decimal, decimal> FutureValueToPresentValueRatio(decimal rateRatePerPeriod) {
-		return term => DecimalOperation.Exponentiate(decimal.One + rateRatePerPeriod, term);
+	public static Func<decimal, decimal> FutureValueToPresentValueRatio(decimal ratePerPeriod) {
+		return term => DecimalOperation.Exponentiate(decimal.One + ratePerPeriod, term);
 	}
 
 	static Func<decimal, decimal> DimensionlessFutureValueOfAnnuity(InterestRate rate, PaymentType paymentType) {
