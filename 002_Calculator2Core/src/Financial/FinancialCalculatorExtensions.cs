@@ -10,15 +10,15 @@ namespace Calculator2.Core.Financial
                 // A preceding equals press resets the calculator before the rate applies.
                 calculator = calculator.ResetIfLastClickIsEquals().Invoke(dependencies);
 
-                var percentage = rate.ApplyRate(calculator.Value, out var rateValue);
+                var adjustedValue = rate.ApplyRate(calculator.Value, out var rateValue);
                 var resultString = calculator.ResultSymbol.WrapInParenthesesExceptPositiveFixedPointNumber();
                 // The rate symbol is a format string whose placeholder receives the wrapped result
                 // text.
                 resultString = string.Format(rate.Symbol, resultString);
                 var newNumberConstructor = calculator.NumberConstructor.Copy(calculator.InitialValue)(dependencies);
-                var newLhs = calculator.Calculation.ChangeResult(percentage, resultString);
+                var newCalculation = calculator.Calculation.ChangeResult(adjustedValue, resultString);
                 // A display-modifier click type leaves the next digit entry to start a new number.
-                return new Calculator<decimal>(calculator.InitialValue, newLhs, newNumberConstructor, ClickType.DisplayModifier);
+                return new Calculator<decimal>(calculator.InitialValue, newCalculation, newNumberConstructor, ClickType.DisplayModifier);
             };
     }
 }
