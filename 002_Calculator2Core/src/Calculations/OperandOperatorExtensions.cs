@@ -10,6 +10,6 @@ namespace Calculator2.Core.Calculations
 		/// read left to right.
 		/// </summary>
 		public static string ReduceToExpression<T>(this IEnumerable<OperandOperator<T>> operandOperators)
-			=> operandOperators.Aggregate(string.Empty, (current, oO) => oO.Operator.Expression(oO.Operand.Symbol, current));
+			=> operandOperators.Aggregate(string.Empty, (current, operandOperator) => operandOperator.Operator.Expression(operandOperator.Operand.Symbol, current));
 	}
 }
