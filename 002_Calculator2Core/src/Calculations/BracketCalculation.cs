@@ -117,11 +117,11 @@ namespace Calculator2.Core.Calculations
 				}
 
 				// Callers check that the stack is not empty first; popping an empty stack throws.
-				var previousBracket = Brackets.Pop(out var previous);
+				var remainingBrackets = Brackets.Pop(out var previous);
 
 				var previousCalculation = previous.Calculation.ChangeResult(value, symbol);
 
-				return new BracketCalculation<T>(previousBracket, previousCalculation);
+				return new BracketCalculation<T>(remainingBrackets, previousCalculation);
 			};
 
 		/// <summary>

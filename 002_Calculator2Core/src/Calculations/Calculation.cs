@@ -130,9 +130,9 @@ namespace Calculator2.Core.Calculations
 		/// </summary>
 		private CalculationFromDependencies<T> ExecuteTopOperation(Operand<T> secondOperand) => dependencies =>
 		{
-			var calc = OperandOperators.Pop(out var topOperation);
+			var remainingOperandOperators = OperandOperators.Pop(out var topOperation);
 
-			return new Calculation<T>(topOperation.ExecuteOperation(secondOperand, dependencies.GetOperation), FunctionIds, calc, _defaultPreviousValueForPercentage);
+			return new Calculation<T>(topOperation.ExecuteOperation(secondOperand, dependencies.GetOperation), FunctionIds, remainingOperandOperators, _defaultPreviousValueForPercentage);
 		};
 	}
 }
