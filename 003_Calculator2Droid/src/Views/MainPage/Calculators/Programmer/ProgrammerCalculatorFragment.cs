@@ -225,7 +225,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Programmer
                         _hexadecimalLabelTextView.Selected = numberBase == NumberBase.Hexadecimal;
                         _octalLabelTextView.Selected = numberBase == NumberBase.Octal;
                         _binaryLabelTextView.Selected = numberBase == NumberBase.Binary;
-                        var fiveToFifteenNumberBases = new[]
+                        var twoToSevenNumberBases = new[]
                         {
                             NumberBase.Hexadecimal,
                             NumberBase.Decimal,
@@ -233,17 +233,17 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Programmer
                         };
                         // Digits 2 to 7 are enabled in hexadecimal, decimal and octal, and
                         // disabled only in binary.
-                        _hexadecimalTwoButton.Enabled = fiveToFifteenNumberBases.Contains(numberBase);
-                        _hexadecimalThreeButton.Enabled = fiveToFifteenNumberBases.Contains(numberBase);
-                        _hexadecimalFourButton.Enabled = fiveToFifteenNumberBases.Contains(numberBase);
-                        _hexadecimalFiveButton.Enabled = fiveToFifteenNumberBases.Contains(numberBase);
-                        _hexadecimalSixButton.Enabled = fiveToFifteenNumberBases.Contains(numberBase);
-                        _hexadecimalSevenButton.Enabled = fiveToFifteenNumberBases.Contains(numberBase);
-                        var nineToFifteenNumberBases = new[] { NumberBase.Hexadecimal, NumberBase.Decimal };
+                        _hexadecimalTwoButton.Enabled = twoToSevenNumberBases.Contains(numberBase);
+                        _hexadecimalThreeButton.Enabled = twoToSevenNumberBases.Contains(numberBase);
+                        _hexadecimalFourButton.Enabled = twoToSevenNumberBases.Contains(numberBase);
+                        _hexadecimalFiveButton.Enabled = twoToSevenNumberBases.Contains(numberBase);
+                        _hexadecimalSixButton.Enabled = twoToSevenNumberBases.Contains(numberBase);
+                        _hexadecimalSevenButton.Enabled = twoToSevenNumberBases.Contains(numberBase);
+                        var eightAndNineNumberBases = new[] { NumberBase.Hexadecimal, NumberBase.Decimal };
                         // Digits 8 and 9 are enabled only in hexadecimal and decimal, so octal
                         // input stays within 0 to 7.
-                        _hexadecimalEightButton.Enabled = nineToFifteenNumberBases.Contains(numberBase);
-                        _hexadecimalNineButton.Enabled = nineToFifteenNumberBases.Contains(numberBase);
+                        _hexadecimalEightButton.Enabled = eightAndNineNumberBases.Contains(numberBase);
+                        _hexadecimalNineButton.Enabled = eightAndNineNumberBases.Contains(numberBase);
                         // Digits A to F are enabled only in hexadecimal. Digits 0 and 1 are never
                         // disabled, since every base accepts them. As a result, binary allows 0
                         // and 1, octal 0 to 7, decimal 0 to 9, and hexadecimal 0 to F.
