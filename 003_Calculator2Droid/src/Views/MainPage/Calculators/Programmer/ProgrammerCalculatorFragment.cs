@@ -188,7 +188,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Programmer
                     .Subscribe(content =>
                     {
                         // Only the button for the open panel is marked selected. When content is
-                        // None, every panel button is deselected.
+                        // Default, every panel button is deselected.
                         _functionsButton.Selected = content == Content.Functions;
                         _asciiButton.Selected = content == Content.ASCII;
                         _bitsButton.Selected = content == Content.Bits;
@@ -202,7 +202,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Programmer
                         ShowMemory(content == Content.Memory, view, viewModel);
                         // While any panel is open, the operators, equals and the whole number pad
                         // are hidden, presumably to give the panel their space. They return only
-                        // when content is None.
+                        // when content is Default.
                         _andButton.SetVisibility(content == Content.Default);
                         _orButton.SetVisibility(content == Content.Default);
                         _xorButton.SetVisibility(content == Content.Default);

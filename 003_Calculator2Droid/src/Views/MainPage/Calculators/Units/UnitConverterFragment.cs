@@ -154,7 +154,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units
                     .Subscribe(content =>
                     {
                         // These selected states mark which panel toggle is active. Both are false
-                        // for Main and Units.
+                        // for Default and Units.
                         _memoryButton.Selected = content == Content.Memory;
                         _favouritesButton.Selected = content == Content.Favourites;
 
@@ -165,7 +165,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units
                         ShowFavourites(content == Content.Favourites, view, viewModel.FavouriteUnitConversionsViewModel);
                         ShowUnits(content == Content.Units, view, viewModel.GroupedUnitsViewModel);
 
-                        // The operator and number keys appear only in Main content. The panels
+                        // The operator and number keys appear only in Default content. The panels
                         // take their place otherwise.
                         _negateButton.SetVisibility(content == Content.Default);
                         _exponentButton.SetVisibility(content == Content.Default);
@@ -176,7 +176,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units
                         _addButton.SetVisibility(content == Content.Default);
                         _equalsButton.SetVisibility(content == Content.Default);
 
-                        // The content buttons stay visible for Main, Favourites and Memory. They
+                        // The content buttons stay visible for Default, Favourites and Memory. They
                         // are hidden only when the units panel is showing.
                         _contentButtons.SetVisibility(new[] { Content.Default, Content.Favourites, Content.Memory }.Contains(content));
                     }),
