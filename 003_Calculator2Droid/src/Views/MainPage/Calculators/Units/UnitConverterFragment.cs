@@ -277,11 +277,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units
             {
                 // If the units panel was never opened, there is nothing to hide. The panel is
                 // created only when it is first shown.
-                UnitsExpandableListView listView = _unitsView;
-                if (listView == null)
-                    return;
-
-                listView.SetVisibility(visible: false);
+                _unitsView?.SetVisibility(visible: false);
             }
         }
 
@@ -292,11 +288,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units
             if (show)
                 InflateFavouritesView(view, favouritesViewModel);
 
-            FavouriteUnitConversionsListView listView = _favouriteUnitConversionsListView;
-            if (listView == null)
-                return;
-
-            listView.SetVisibility(show);
+            _favouriteUnitConversionsListView?.SetVisibility(show);
         }
 
         private void ShowMemory(bool show, View view, MemoryViewModel viewModel)
@@ -304,11 +296,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units
             if (show)
                 InflateMemoryView(view, viewModel);
 
-            MemoryListView listView = _memoryListView;
-            if (listView == null)
-                return;
-
-            listView.SetVisibility(show);
+            _memoryListView?.SetVisibility(show);
         }
 
         private void InflateUnitsView(View view, GroupedUnitsViewModel unitsViewModel)
