@@ -30,8 +30,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Memory
             : base(context, attrs)
         {
             Android.Content.Res.TypedArray styledAttributes = context.ObtainStyledAttributes(attrs, Resource.Styleable.MemoryWithStatisticsView, 0, 0);
-            // Index 0 is the first attribute in the MemoryWithStatisticsView styleable.
-            _headerKey = styledAttributes.GetString(0);
+            _headerKey = styledAttributes.GetString(Resource.Styleable.MemoryWithStatisticsView_statisticsHeader);
             styledAttributes.Recycle();
             
             // Inflated with this view as the root, so the layout's children are attached to it.
