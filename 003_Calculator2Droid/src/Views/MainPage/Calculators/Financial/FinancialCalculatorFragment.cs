@@ -138,24 +138,24 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Financial
             // its label follows the separator the model uses.
             _decimalPointButton.Text = viewModel.DecimalSeparator;
 
-            var observer = viewModel.ObserveProperties();
+            var viewModelChanged = viewModel.ObserveProperties();
 
             _subscriptions = new CompositeDisposable
             {
                 ShortcutsDialog.BindTo(Context, viewModel.ShortcutsViewModel),
-                observer.SelectDistinct(vm => vm.Expression).Subscribe(expression =>
+                viewModelChanged.SelectDistinct(vm => vm.Expression).Subscribe(expression =>
                     {
                         _expressionTextView.Text = expression;
                     }),
-                observer.SelectDistinct(vm => vm.RateAmount).Subscribe(amount =>
+                viewModelChanged.SelectDistinct(vm => vm.RateAmount).Subscribe(amount =>
                     {
                         _rateAmountTextView.Text = amount;
                     }),
-                observer.SelectDistinct(vm => vm.EqualsButtonContent).Subscribe(content =>
+                viewModelChanged.SelectDistinct(vm => vm.EqualsButtonContent).Subscribe(content =>
                     {
                         _equalsButton.Text = content;
                     }),
-                observer.SelectDistinct(vm => vm.VisibleContent).Subscribe(content =>
+                viewModelChanged.SelectDistinct(vm => vm.VisibleContent).Subscribe(content =>
                 {
                     _functionsButton.Selected = content == Content.Functions;
                     _ratesButton.Selected = content == Content.Rates;

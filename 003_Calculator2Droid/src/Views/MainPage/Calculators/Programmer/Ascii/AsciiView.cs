@@ -37,10 +37,10 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Programmer.Ascii
 
         public void BindTo(AsciiViewModel asciiViewModel)
         {
-            var viewModel = asciiViewModel.ObserveProperties();
+            var viewModelChanged = asciiViewModel.ObserveProperties();
 
             _subscriptions = new System.Reactive.Disposables.CompositeDisposable(
-                viewModel.SelectDistinct(vm => vm.AsciiWord)
+                viewModelChanged.SelectDistinct(vm => vm.AsciiWord)
                     .Subscribe(word => _asciiTextView.Text = word));
 
             foreach (var asciiKeyViewModel in asciiViewModel.AsciiKeyViewModels)
