@@ -33,7 +33,7 @@ namespace Calculator2.Droid.Views.MainPage
         private readonly IMenuItem _memorySortMenuItem;
         private bool _open;
         private IDisposable _subscriptions;
-         private CommandBarViewModel _viewModel;
+        private CommandBarViewModel _viewModel;
 
         #endregion
 

@@ -76,10 +76,10 @@ namespace Calculator2.Droid.Views.MainPage.Calculators
                     {
                         switch (e.Item.ItemId)
                         {
-                            case (R.Id.displaytextview_contextmenu_copy):
+                            case R.Id.displaytextview_contextmenu_copy:
                                 _viewModel.CopyCommand.Execute(null);
                                 break;
-                            case (R.Id.displaytextview_contextmenu_paste):
+                            case R.Id.displaytextview_contextmenu_paste:
                                 _viewModel.PasteCommand.Execute(null);
                                 break;
                         }

@@ -55,7 +55,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Constants {
             var rowView = convertView ?? _layoutInflater.Inflate(Resource.Layout.constant_list_group, null);
 
             // The group layout's root must itself be a TextView for this cast to succeed.
-            var textView = ((Android.Widget.TextView) rowView);
+            var textView = (Android.Widget.TextView) rowView;
             var groupViewModel = _groupViewModels[groupPosition];
             textView.Text = groupViewModel.Key;
             return rowView;
