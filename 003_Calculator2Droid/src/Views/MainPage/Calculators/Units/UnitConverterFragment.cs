@@ -154,7 +154,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units
                     .Subscribe(content =>
                     {
                         // These selected states mark which panel toggle is active. Both are false
-                        // for Main and Units.
+                        // for Default and Units.
                         _memoryButton.Selected = content == Content.Memory;
                         _favouritesButton.Selected = content == Content.Favourites;
 
@@ -165,7 +165,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units
                         ShowFavourites(content == Content.Favourites, view, viewModel.FavouriteUnitConversionsViewModel);
                         ShowUnits(content == Content.Units, view, viewModel.GroupedUnitsViewModel);
 
-                        // The operator and number keys appear only in Main content. The panels
+                        // The operator and number keys appear only in Default content. The panels
                         // take their place otherwise.
                         _negateButton.SetVisibility(content == Content.Default);
                         _exponentButton.SetVisibility(content == Content.Default);
@@ -176,7 +176,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units
                         _addButton.SetVisibility(content == Content.Default);
                         _equalsButton.SetVisibility(content == Content.Default);
 
-                        // The content buttons stay visible for Main, Favourites and Memory. They
+                        // The content buttons stay visible for Default, Favourites and Memory. They
                         // are hidden only when the units panel is showing.
                         _contentButtons.SetVisibility(new[] { Content.Default, Content.Favourites, Content.Memory }.Contains(content));
                     }),
@@ -277,11 +277,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units
             {
                 // If the units panel was never opened, there is nothing to hide. The panel is
                 // created only when it is first shown.
-                UnitsExpandableListView listView = _unitsView;
-                if (listView == null)
-                    return;
-
-                listView.SetVisibility(visible: false);
+                _unitsView?.SetVisibility(visible: false);
             }
         }
 
@@ -292,11 +288,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units
             if (show)
                 InflateFavouritesView(view, favouritesViewModel);
 
-            FavouriteUnitConversionsListView listView = _favouriteUnitConversionsListView;
-            if (listView == null)
-                return;
-
-            listView.SetVisibility(show);
+            _favouriteUnitConversionsListView?.SetVisibility(show);
         }
 
         private void ShowMemory(bool show, View view, MemoryViewModel viewModel)
@@ -304,11 +296,7 @@ namespace Calculator2.Droid.Views.MainPage.Calculators.Units
             if (show)
                 InflateMemoryView(view, viewModel);
 
-            MemoryListView listView = _memoryListView;
-            if (listView == null)
-                return;
-
-            listView.SetVisibility(show);
+            _memoryListView?.SetVisibility(show);
         }
 
         private void InflateUnitsView(View view, GroupedUnitsViewModel unitsViewModel)
